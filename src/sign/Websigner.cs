@@ -1,0 +1,724 @@
+using System;
+using IKVM.Runtime;
+using dalvilin.certviewer;
+using java.awt;
+using java.awt.@event;
+using java.io;
+using java.net;
+using java.text;
+using java.util;
+using java.util.logging;
+using javax.swing;
+using javax.swing.@event;
+using org.apache.commons.codec.binary;
+using org.bouncycastle.asn1;
+using org.bouncycastle.asn1.x509;
+using GroupLayout = org.jdesktop.layout.GroupLayout;
+using StringBuilder = java.lang.StringBuilder;
+using X509Certificate = java.security.cert.X509Certificate;
+
+namespace dalvilin.sign
+{
+    [Serializable]
+    public class Websigner : JFrame
+    {
+        private string toBeSignedData;
+        private string pkcs7Base64Encoded;
+        private string panNumberParam;
+        private WebsignerRequest websignerRequest;
+        private WebsignerResponse websignerResponse;
+        private P12Store p12Store;
+        private WindowsStore windowsStore;
+        private string action;
+        internal CertViewer certViewer;
+        internal string certificateType;
+        private bool textOrFile;
+        internal string filePath;
+        private JButton jButtonCancel;
+        private JButton jButtonSign;
+        private JLabel jLabel2;
+        private JLabel jLabel3;
+        private JLabel jLabelTBS;
+        private JLayeredPane jLayeredPaneWindows;
+        private JScrollPane jScrollPane3;
+        private JScrollPane jScrollPaneTBS;
+        private JTabbedPane jTabbedPane;
+        private JTable jTableWindows;
+        private JTextArea jTextAreaTBS;
+        private JButton viewCertificate;
+        private static ikvm.@internal.CallerID callerId;
+
+        public Websigner(WebsignerRequest request, WebsignerResponse response)
+            : base("Web Signer")
+        {
+            action = (string) null;
+            certViewer = (CertViewer) null;
+            certificateType = (string) null;
+            textOrFile = true;
+            filePath = (string) null;
+            websignerRequest = request;
+            websignerResponse = response;
+            toBeSignedData = request.getTbs();
+            action = request.getAction();
+            filePath = request.getFilePath();
+            panNumberParam = request.getPanNumberParam();
+            // The data to be signed is written to standard output as it arrives.
+            java.lang.System.@out.println(new StringBuilder().append("TBS::").append(toBeSignedData).toString());
+            certificateType = request.getCertificateType();
+            string osName = java.lang.System.getProperty("os.name");
+            if (java.lang.String.instancehelper_startsWith(osName, "Windows"))
+            {
+                try
+                {
+                    javax.swing.UIManager.setLookAndFeel((javax.swing.LookAndFeel) new com.sun.java.swing.plaf.windows.WindowsLookAndFeel());
+                }
+                catch (javax.swing.UnsupportedLookAndFeelException ex)
+                {
+                    Logger.getLogger(ikvm.@internal.ClassLiteral<Websigner>.Value.getName()).log(Level.SEVERE, (string) null, ex);
+                }
+            }
+            initComponents();
+            // The icon is optional. When the resource is missing, the default frame icon stays.
+            URL iconUrl = ikvm.@internal.ClassLiteral<Util>.Value.getClassLoader(GetCallerId()).getResource("images/e_icon.png");
+            if ((object) iconUrl != null)
+                setIconImage(Toolkit.getDefaultToolkit().getImage(iconUrl));
+            if (java.lang.String.instancehelper_equals(action, (object) "register"))
+            {
+                ((javax.swing.AbstractButton) jButtonSign).setText("Register");
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(toBeSignedData);
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+            }
+            else if (java.lang.String.instancehelper_equals(action, (object) "authenticate"))
+            {
+                ((javax.swing.AbstractButton) jButtonSign).setText("Authenticate");
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(toBeSignedData);
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+            }
+            else if (java.lang.String.instancehelper_equals(action, (object) "fsign"))
+            {
+                ((javax.swing.AbstractButton) jButtonSign).setText("FileSign");
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(filePath);
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+                // textOrFile=false is passed to PKCS7Generator, so this mode signs differently
+                // from the plain text actions. "fdata" below sets it the same way.
+                textOrFile = false;
+            }
+            else if (java.lang.String.instancehelper_equals(action, (object) "fdata"))
+            {
+                ((javax.swing.AbstractButton) jButtonSign).setText("Sign");
+                string text;
+                try
+                {
+                    // Data for the "fdata" action is expected as hex and is decoded only for
+                    // display; hex of "abc" shows as "abc". The raw toBeSignedData still goes to
+                    // the signer unchanged.
+                    text = java.lang.String.newhelper(Hex.decodeHex(java.lang.String.instancehelper_toCharArray(toBeSignedData)));
+                }
+                catch (System.Exception ex)
+                {
+                    // Only exceptions that map to a Java exception fall back to showing the raw
+                    // text, for example when the input is not valid hex. Any other exception is
+                    // rethrown.
+                    if ((object) ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.Unused) == null)
+                        throw;
+                    text = toBeSignedData;
+                }
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(text);
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+                textOrFile = false;
+            }
+            else
+            {
+                ((javax.swing.AbstractButton) jButtonSign).setText("Sign");
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(toBeSignedData);
+                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+            }
+            TableEntriesBean entries;
+            if (java.lang.String.instancehelper_startsWith(osName, "Windows"))
+            {
+                windowsStore = new WindowsStore();
+                string storeStatus = windowsStore.LoadKeyStore((string) null, (char[]) null);
+                // A null status means the store could not be opened. The constructor returns
+                // early, so the window is neither filled with entries nor centred.
+                if (storeStatus == null)
+                {
+                    jTableWindows.setModel(Util.getMessageDefaultTableModel("Windows Store init failed", ""));
+                    return;
+                }
+                else
+                {
+                    // The four-argument overload, which also filters by certificate class, is used
+                    // only when the request names a class.
+                    if (websignerRequest.getCertificateClass() == null)
+                        entries = windowsStore.getTableEntries(websignerRequest.isEnableExpiryCheck(), websignerRequest.getRegexFilterIssuerName(), websignerRequest.getCertificateType());
+                    else
+                        entries = windowsStore.getTableEntries(websignerRequest.isEnableExpiryCheck(), websignerRequest.getRegexFilterIssuerName(), websignerRequest.getCertificateType(), websignerRequest.getCertificateClass());
+                    // A null bean leaves a one-row message model in place of the certificate list.
+                    // The Sign and View buttons then reject every row, because the alias list does
+                    // not match it.
+                    if ((object) entries != null)
+                        jTableWindows.setModel(entries.getTableModel());
+                    else
+                        jTableWindows.setModel(Util.getMessageDefaultTableModel("Error", "Could't get the certificate from windows store"));
+                }
+            }
+            else
+            {
+                // Off Windows the store tab at index 0 is disabled, and selection moves to index
+                // 1.
+                jTabbedPane.setEnabledAt(0, false);
+                jTabbedPane.setSelectedIndex(1);
+            }
+            Dimension screenSize = Toolkit.getDefaultToolkit().getScreenSize();
+            // Dividing by 3 rather than 2 places the window slightly right of and below true
+            // centre. With a 1920x1080 screen and a 600x400 frame, x = 960 - 200 = 760 and y = 540
+            // - 133 = 407.
+            this.setLocation(screenSize.width / 2 - ((Component) this).getWidth() / 3, screenSize.height / 2 - ((Component) this).getHeight() / 3);
+        }
+
+        /// <summary>
+        /// These static bridges let the listener classes call the private handlers on this window.
+        /// </summary>
+        internal static void InvokeTabbedPaneStateChanged(Websigner websigner, ChangeEvent evt)
+        {
+            websigner.jTabbedPaneStateChanged(evt);
+        }
+
+        internal static void InvokeTableWindowsMouseClicked(Websigner websigner, MouseEvent evt)
+        {
+            websigner.jTableWindowsMouseClicked(evt);
+        }
+
+        internal static void InvokeTableWindowsMousePressed(Websigner websigner, MouseEvent evt)
+        {
+            websigner.jTableWindowsMousePressed(evt);
+        }
+
+        internal static void InvokeTableWindowsMouseReleased(Websigner websigner, MouseEvent evt)
+        {
+            websigner.jTableWindowsMouseReleased(evt);
+        }
+
+        internal static void InvokeViewCertificateActionPerformed(Websigner websigner, ActionEvent evt)
+        {
+            websigner.viewCertificateActionPerformed(evt);
+        }
+
+        internal static void InvokeJButtonSignActionPerformed(Websigner websigner, ActionEvent evt)
+        {
+            websigner.jButtonSignActionPerformed(evt);
+        }
+
+        internal static void InvokeJButtonCancelActionPerformed(Websigner websigner, ActionEvent evt)
+        {
+            websigner.jButtonCancelActionPerformed(evt);
+        }
+
+        private void jButtonCancelActionPerformed(ActionEvent evt)
+        {
+            java.lang.System.@out.println((object) ((Component) this).getSize());
+            // Option type 0 is YES_NO and message type 3 is QUESTION. Only Yes (0) leads to the
+            // cancel path.
+            int choice = JOptionPane.showConfirmDialog((Component) this, (object) "Do you want to exit from Web Signer?", "Cancel", 0, 3);
+            if (choice == 0)
+            {
+                java.lang.System.@out.println(new StringBuilder().append("wsin resp-->").append((object) websignerResponse).toString());
+                if ((object) websignerResponse == null)
+                    java.lang.System.@out.println("WebsignerRespnose is null");
+                else if ((object) websignerResponse.getApplet() != null)
+                {
+                    // The window is hidden before cancelURL notifies the page, and disposed
+                    // afterwards.
+                    this.setVisible(false);
+                    websignerResponse.getApplet().cancelURL();
+                    this.dispose();
+                }
+            }
+        }
+
+        private void jButtonSignActionPerformed(ActionEvent evt)
+        {
+            string alias = (string) null;
+            KeystoreEntry keystoreEntry = (KeystoreEntry) null;
+            // keystoreEntry is only filled when the Windows store tab is showing. In any other
+            // state it stays null and the "Unable to get the Keystore" message below is shown.
+            if (((Component) jLayeredPaneWindows).isVisible())
+            {
+                java.lang.System.@out.println("Windows Tab Selected");
+                int row = jTableWindows.getSelectedRow();
+                // getSelectedRow returns -1 when nothing is selected. The row must also index into
+                // the alias list, which is kept in the same order as the table rows.
+                if (row >= windowsStore.getAliasesList().size() || row < 0)
+                {
+                    java.lang.System.@out.println("Please select a valid certificate");
+                    JOptionPane.showMessageDialog((Component) this, (object) "Please select the certificate");
+                    return;
+                }
+                alias = (string) (object) windowsStore.getAliasesList().get(row);
+                keystoreEntry = windowsStore.getKeyStoreEntry(alias, this);
+            }
+            if ((object) keystoreEntry == null)
+            {
+                JOptionPane.showMessageDialog((Component) this, (object) "Unable to get the Keystore");
+                return;
+            }
+            if (!keystoreEntry.isReady())
+            {
+                JOptionPane.showMessageDialog((Component) this, (object) "Unable to get the Keystore");
+                return;
+            }
+            string commonName = (string) null;
+            string serialNumber = (string) null;
+            string expiryDate = (string) null;
+            string issuedDate = (string) null;
+            string issuerCommonName = (string) null;
+            string country = (string) null;
+            string email = (string) null;
+            string certificateClass = (string) null;
+            // Dates are formatted as day-month-year with an abbreviated month name, in the default
+            // locale.
+            SimpleDateFormat dateFormat = new SimpleDateFormat("dd-MMM-yyyy");
+            if ((object) keystoreEntry != null && (object) keystoreEntry.getCertificate() != null)
+            {
+                try
+                {
+                    X509Certificate certificate = keystoreEntry.getCertificate();
+                    X509Name subject = new X509Name(certificate.getSubjectDN().getName());
+                    // A certificate with no subject CN gets a fixed placeholder text. The other
+                    // fields are left null and appear as "NA" in the XML.
+                    commonName = subject.getValues(X509Name.CN).size() <= 0 ? "Could not be retrieved" : java.lang.Object.instancehelper_toString(subject.getValues(X509Name.CN).get(0));
+                    serialNumber = certificate.getSerialNumber().toString();
+                    issuedDate = ((DateFormat) dateFormat).format(certificate.getNotBefore());
+                    expiryDate = ((DateFormat) dateFormat).format(certificate.getNotAfter());
+                    java.lang.System.@out.println(new StringBuilder().append(issuedDate).append("subjectName").append(expiryDate).toString());
+                    X509Name issuer = new X509Name(certificate.getIssuerDN().getName());
+                    issuerCommonName = issuer.getValues(X509Name.CN).size() <= 0 ? (string) null : java.lang.Object.instancehelper_toString(issuer.getValues(X509Name.CN).get(0));
+                    country = subject.getValues(X509Name.C).size() <= 0 ? (string) null : java.lang.Object.instancehelper_toString(subject.getValues(X509Name.C).get(0));
+                    email = subject.getValues(X509Name.EmailAddress).size() <= 0 ? (string) null : java.lang.Object.instancehelper_toString(subject.getValues(X509Name.EmailAddress).get(0));
+                    byte[] policiesExtension = certificate.getExtensionValue(X509Extensions.CertificatePolicies.getId());
+                    if (policiesExtension != null)
+                    {
+                        try
+                        {
+                            // getExtensionValue returns the extension wrapped in a DER OCTET
+                            // STRING. It is unwrapped once to get the inner bytes, then parsed
+                            // again to reach the policy SEQUENCE.
+                            DEROctetString octetString = (DEROctetString) (object) new ASN1InputStream((InputStream) new ByteArrayInputStream(policiesExtension)).readObject();
+                            ASN1Sequence policies = (ASN1Sequence) (object) new ASN1InputStream((InputStream) new ByteArrayInputStream(octetString.getOctets())).readObject();
+                            int index = 0;
+                            if (policies.size() < index + 1)
+                                java.lang.System.@out.println("NULL AGAIN");
+                            // Only the first policy entry is used. Any later policies have no
+                            // effect on the class.
+                            PolicyInformation policyInformation = new PolicyInformation((ASN1Sequence) (object) policies.getObjectAt(index));
+                            string policyId = policyInformation.getPolicyIdentifier().getId();
+                            java.lang.System.@out.println(new StringBuilder().append("id::").append(policyId).toString());
+                            // The class is read from the last character of the policy OID, so an
+                            // OID ending in ".2" gives class "2". Any other final digit leaves
+                            // certificateClass null.
+                            string lastDigit = java.lang.String.instancehelper_substring(policyId, java.lang.String.instancehelper_length(policyId) - 1, java.lang.String.instancehelper_length(policyId));
+                            if (java.lang.String.instancehelper_equals(lastDigit, (object) "1"))
+                                certificateClass = "1";
+                            if (java.lang.String.instancehelper_equals(lastDigit, (object) "2"))
+                                certificateClass = "2";
+                            if (java.lang.String.instancehelper_equals(lastDigit, (object) "3"))
+                                certificateClass = "3";
+                        }
+                        catch (IOException ex)
+                        {
+                            java.lang.Throwable.instancehelper_printStackTrace(ex);
+                        }
+                    }
+                    else
+                    {
+                        // The order of the tests matters because "Class II" contains "Class I" and
+                        // "Class III" contains "Class II". The extra Contains checks stop a Class
+                        // II or III issuer from matching a lower class. An issuer that names no
+                        // class defaults to "3".
+                        if (issuerCommonName.Contains("Class 1") || (issuerCommonName.Contains("Class I") && !issuerCommonName.Contains("Class II")))
+                            certificateClass = "1";
+                        else if (issuerCommonName.Contains("Class 2") || (issuerCommonName.Contains("Class II") && !issuerCommonName.Contains("Class III")))
+                            certificateClass = "2";
+                        else if (issuerCommonName.Contains("Class 3") || issuerCommonName.Contains("Class III"))
+                            certificateClass = "3";
+                        else
+                            certificateClass = "3";
+                    }
+                    java.lang.System.@out.println(new StringBuilder().append("certificateClass::").append(certificateClass).toString());
+                    // The window is hidden before signing begins. It stays hidden when the Yes
+                    // branch of the failure dialog returns.
+                    this.setVisible(false);
+                    java.lang.System.@out.println(new StringBuilder().append("textOrFile----->").append(textOrFile).toString());
+                    PKCS7Generator generator = new PKCS7Generator(alias, toBeSignedData, keystoreEntry, textOrFile);
+                    pkcs7Base64Encoded = generator.generator();
+                }
+                catch (System.Exception ex)
+                {
+                    java.lang.Exception error = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                    if ((object) error == null)
+                        throw;
+                    java.lang.System.@out.println(new StringBuilder().append("Error : ").append((object) error).toString());
+                    java.lang.Throwable.instancehelper_printStackTrace(error);
+                    // Option type 0 is YES_NO and message type 0 is ERROR. Yes (0) returns with
+                    // the response left as it is; No or closing the dialog clears
+                    // websignerResponse and hides the window.
+                    int answer = JOptionPane.showConfirmDialog((Component) this, (object) "Signature Failed", "Error", 0, 0);
+                    if (answer == 0)
+                        return;
+                    websignerResponse = (WebsignerResponse) null;
+                    this.setVisible(false);
+                    return;
+                }
+            }
+            // These fields are set before the signature is checked, so they are filled even when
+            // signing produced nothing.
+            websignerResponse.setCommonName(commonName);
+            websignerResponse.setSerialNumber(serialNumber);
+            websignerResponse.setIssuerCommonName(issuerCommonName);
+            websignerResponse.setSubjectDN((string) null);
+            websignerResponse.setIssuedDate(issuedDate);
+            websignerResponse.setExpiryDate(expiryDate);
+            websignerResponse.setEmail(email);
+            websignerResponse.setCertificateClass(certificateClass);
+            // System details and the certificate XML are both written into the response before it
+            // is submitted below.
+            getSystemdetails();
+            writeFile(commonName, serialNumber, issuedDate, expiryDate, issuerCommonName, country, email);
+            // An empty or null signature only shows a message. The page is not notified through
+            // submitURL in that case.
+            if (pkcs7Base64Encoded == null || java.lang.String.instancehelper_length(pkcs7Base64Encoded) == 0)
+            {
+                JOptionPane.showMessageDialog((Component) this, (object) "Signature Cancelled/Failed");
+            }
+            else
+            {
+                if ((object) websignerResponse == null)
+                {
+                    java.lang.System.@out.println("WebsignerRespnose is null");
+                    JOptionPane.showMessageDialog((Component) this, (object) "WebsignerRespnose is null");
+                    return;
+                }
+                if (pkcs7Base64Encoded != null)
+                {
+                    websignerResponse.setSignature(pkcs7Base64Encoded);
+                    java.lang.System.@out.println(new StringBuilder().append("Signed Data::").append(pkcs7Base64Encoded).toString());
+                }
+                // submitURL hands the filled response back to the calling page. With no applet
+                // attached, nothing is sent.
+                if ((object) websignerResponse.getApplet() != null)
+                    websignerResponse.getApplet().submitURL();
+                this.setVisible(false);
+            }
+        }
+
+        private void viewCertificateActionPerformed(ActionEvent evt)
+        {
+            if (((Component) jLayeredPaneWindows).isVisible())
+            {
+                int row = jTableWindows.getSelectedRow();
+                if (row >= windowsStore.getAliasesList().size() || row < 0)
+                {
+                    java.lang.System.@out.println("Please select a certificate");
+                    JOptionPane.showMessageDialog((Component) this, (object) "Please select the certificate");
+                    return;
+                }
+                string alias = (string) (object) windowsStore.getAliasesList().get(row);
+                try
+                {
+                    java.security.cert.Certificate certificate = windowsStore.getCertificate(alias);
+                    if ((object) certificate == null)
+                        return;
+                    X509Certificate x509Certificate = (X509Certificate) (object) certificate;
+                    certViewer = new CertViewer((Frame) this, x509Certificate);
+                    ((Window) certViewer).addWindowListener((WindowListener) new ViewCertificateWindowAdapter(this));
+                    ((Dialog) certViewer).setVisible(true);
+                }
+                catch (System.Exception ex)
+                {
+                    java.lang.Exception error = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                    if ((object) error == null)
+                        throw;
+                    Logger.getLogger(ikvm.@internal.ClassLiteral<Websigner>.Value.getName()).log(Level.SEVERE, (string) null, error);
+                }
+            }
+        }
+
+        private void jTableWindowsMouseReleased(MouseEvent evt)
+        {
+        }
+
+        private void jTableWindowsMousePressed(MouseEvent evt)
+        {
+        }
+
+        private void jTableWindowsMouseClicked(MouseEvent evt)
+        {
+        }
+
+        private void jTabbedPaneStateChanged(ChangeEvent evt)
+        {
+        }
+
+        private void initComponents()
+        {
+            jScrollPaneTBS = new JScrollPane();
+            jTextAreaTBS = new JTextArea();
+            jTabbedPane = new JTabbedPane();
+            jLayeredPaneWindows = new JLayeredPane();
+            jScrollPane3 = new JScrollPane();
+            jTableWindows = new JTable();
+            jLabelTBS = new JLabel();
+            viewCertificate = new JButton();
+            jButtonSign = new JButton();
+            jButtonCancel = new JButton();
+            jLabel2 = new JLabel();
+            jLabel3 = new JLabel();
+            ((JFrame) this).setAlwaysOnTop(true);
+            ((Frame) this).setResizable(false);
+            ((JTextArea) jTextAreaTBS).setColumns(20);
+            ((JTextArea) jTextAreaTBS).setRows(3);
+            ((JScrollPane) jScrollPaneTBS).setViewportView((Component) jTextAreaTBS);
+            ((JTabbedPane) jTabbedPane).addChangeListener((ChangeListener) new WebsignerChangeListener(this));
+            ((Component) jTableWindows).setFocusable(false);
+            ((JTable) jTableWindows).setSelectionMode(0);
+            ((JTable) jTableWindows).getTableHeader().setReorderingAllowed(false);
+            ((Component) jTableWindows).addMouseListener((MouseListener) new WebsignerMouseAdapter(this));
+            ((JScrollPane) jScrollPane3).setViewportView((Component) jTableWindows);
+            ((JTable) jTableWindows).getColumnModel().getSelectionModel().setSelectionMode(0);
+            ((Component) jScrollPane3).setBounds(0, 0, 550, 110);
+            ((Container) jLayeredPaneWindows).add((Component) jScrollPane3, (object) JLayeredPane.DEFAULT_LAYER);
+            ((JTabbedPane) jTabbedPane).addTab("Windows Store", (Component) jLayeredPaneWindows);
+            ((JLabel) jLabelTBS).setFont(new Font("Courier New", 1, 12));
+            ((JLabel) jLabelTBS).setText(" Content to Sign:");
+            ((JLabel) jLabel3).setBackground(Color.white);
+            ((JLabel) jLabel3).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/eMsigner.png")));
+            ((JLabel) jLabel3).setHorizontalAlignment(4);
+            ((JLabel) jLabel3).setOpaque(true);
+            ((JButton) viewCertificate).setText("View Certificate");
+            ((JButton) viewCertificate).setToolTipText("View Certificate Details");
+            ((AbstractButton) viewCertificate).addActionListener((ActionListener) new WebsignerActionListener(this));
+            ((JButton) jButtonSign).setText("Sign");
+            ((AbstractButton) jButtonSign).addActionListener((ActionListener) new WebsignerSecondActionListener(this));
+            ((JButton) jButtonCancel).setText("Cancel");
+            ((AbstractButton) jButtonCancel).addActionListener((ActionListener) new WebsignerThirdActionListener(this));
+            ((JLabel) jLabel2).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/powered_melvero.png")));
+            GroupLayout layout = new GroupLayout(this.getContentPane());
+            this.getContentPane().setLayout((LayoutManager) layout);
+            // In this layout, 1 and 2 are LEADING and TRAILING alignment, -1 and -2 are the
+            // default and preferred sizes, and 32767 allows the component to grow freely.
+            layout.setHorizontalGroup(layout.createParallelGroup(1).add((Component) jLabel3, -1, -1, 32767).add((GroupLayout.Group) layout.createSequentialGroup().add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) viewCertificate).add(94, 94, 94).add((Component) jLabel2).add(45, 45, 45).add((Component) jButtonSign, -2, 83, -2).add(18, 18, 18).add((Component) jButtonCancel)).add((GroupLayout.Group) layout.createSequentialGroup().add(10, 10, 10).add((GroupLayout.Group) layout.createParallelGroup(1).add((Component) jLabelTBS).add((Component) jScrollPaneTBS, -2, 557, -2)))).add(2, 11, 32767)).add(2, (GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) jTabbedPane).addContainerGap()));
+            // Fixed heights of 56, 73 and 140 pixels for the banner, text area and tabs set the
+            // size of the non-resizable frame once pack runs.
+            layout.setVerticalGroup(layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add((Component) jLabel3, -2, 56, -2).addPreferredGap(1).add((Component) jLabelTBS).addPreferredGap(0).add((Component) jScrollPaneTBS, -2, 73, -2).addPreferredGap(0).add((Component) jTabbedPane, -2, 140, -2).addPreferredGap(0).add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add(17, 17, 17).add((GroupLayout.Group) layout.createParallelGroup(1).add(2, (Component) viewCertificate).add(2, (GroupLayout.Group) layout.createParallelGroup(3).add((Component) jButtonSign).add((Component) jButtonCancel)))).add((Component) jLabel2)).addContainerGap(-1, 32767)));
+            ((Window) this).pack();
+        }
+
+        public virtual void getSystemdetails()
+        {
+            string ipAddress = "";
+            string macAddresses = "";
+            try
+            {
+                // Only the local host's own address is reported, not one per interface.
+                InetAddress localHost = InetAddress.getLocalHost();
+                ipAddress = localHost.getHostAddress();
+                Enumeration interfaces = NetworkInterface.getNetworkInterfaces();
+                while (interfaces.hasMoreElements())
+                {
+                    NetworkInterface networkInterface = (NetworkInterface) interfaces.nextElement();
+                    byte[] hardwareAddress = networkInterface.getHardwareAddress();
+                    // Interfaces without a hardware address, such as loopback, return null and are
+                    // skipped.
+                    if (hardwareAddress != null)
+                    {
+                        StringBuilder builder = new StringBuilder();
+                        for (int index = 0; index < hardwareAddress.Length; index++)
+                        {
+                            // Each byte is printed as two uppercase hex digits with "-" between
+                            // bytes, so {0x00, 0x1A, 0x2B} gives "00-1A-2B". A negative byte
+                            // prints as its unsigned value, for example FF.
+                            builder.append(java.lang.String.format("%02X%s", new object[]
+                            {
+                                (object) java.lang.Byte.valueOf(hardwareAddress[index]),
+                                index >= hardwareAddress.Length - 1 ? (object) "" : (object) "-"
+                            }));
+                        }
+                        // Each interface that has a hardware address adds one line. The final
+                        // trailing newline is removed by the trim at the end of the method.
+                        macAddresses = new StringBuilder().append(macAddresses).append(builder.toString()).append("\n").toString();
+                    }
+                }
+            }
+            catch (UnknownHostException ex)
+            {
+                java.lang.Throwable.instancehelper_printStackTrace(ex);
+            }
+            catch (SocketException ex)
+            {
+                java.lang.Throwable.instancehelper_printStackTrace(ex);
+            }
+            // If a lookup throws, whatever was collected before the failure is still stored, and
+            // an empty string is stored when nothing was collected.
+            websignerResponse.setIPaddress(java.lang.String.instancehelper_trim(ipAddress));
+            websignerResponse.setMACaddress(java.lang.String.instancehelper_trim(macAddresses));
+        }
+
+        public virtual void writeFile(string commonname, string serialNumber, string issuedDate, string expiryDate, string issuerCommonName, string country, string email)
+        {
+            string header = "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\" ?>\n";
+            ByteArrayOutputStream stream = new ByteArrayOutputStream();
+            string xml;
+            try
+            {
+                ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(header));
+                ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes("<Certificate>\n"));
+                // Every field is always written, with "NA" standing in for null, so the XML always
+                // has the same set of elements.
+                if (commonname != null)
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<CommonName>").append(commonname).append("</CommonName>\n").toString()));
+                else
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<CommonName>").append("NA").append("</CommonName>\n").toString()));
+                if (serialNumber != null)
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<SerialNumber>").append(serialNumber).append("</SerialNumber>\n").toString()));
+                else
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<SerialNumber>").append("NA").append("</SerialNumber>\n").toString()));
+                if (issuedDate != null)
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuedDate>").append(issuedDate).append("</IssuedDate>\n").toString()));
+                else
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuedDate>").append("NA").append("</IssuedDate>\n").toString()));
+                if (expiryDate != null)
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<ExpiryDate>").append(expiryDate).append("</ExpiryDate>\n").toString()));
+                else
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<ExpiryDate>").append("NA").append("</ExpiryDate>\n").toString()));
+                if (issuerCommonName != null)
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuerCommonName>").append(issuerCommonName).append("</IssuerCommonName>\n").toString()));
+                else
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuerCommonName>").append("NA").append("</IssuerCommonName>\n").toString()));
+                if (country != null)
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Country>").append(country).append("</Country>\n").toString()));
+                else
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Country>").append("NA").append("</Country>\n").toString()));
+                if (email != null)
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Email>").append(email).append("</Email>\n").toString()));
+                else
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Email>").append("NA").append("</Email>\n").toString()));
+                ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes("</Certificate>"));
+                stream.close();
+                xml = stream.toString("UTF-8");
+            }
+            catch (System.Exception ex)
+            {
+                java.lang.Exception error = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if ((object) error == null)
+                    throw;
+                // On failure the response carries this plain message instead of XML.
+                xml = "Error in File creation";
+                java.lang.System.@out.println((object) error);
+            }
+            java.lang.System.@out.println(xml);
+            websignerResponse.setXMLdetails(xml);
+        }
+
+        /// <summary>
+        /// Builds no UI and loads no request. main uses this only to run getSystemdetails.
+        /// </summary>
+        public Websigner()
+        {
+            action = (string) null;
+            certViewer = (CertViewer) null;
+            certificateType = (string) null;
+            textOrFile = true;
+            filePath = (string) null;
+        }
+
+        public virtual void setWebsignerRequest(WebsignerRequest websignerRequest)
+        {
+            this.websignerRequest = websignerRequest;
+        }
+
+        public virtual void setWebsignerResponse(WebsignerResponse websignerResponse)
+        {
+            this.websignerResponse = websignerResponse;
+        }
+
+        public static void main(string[] args)
+        {
+            new Websigner().getSystemdetails();
+        }
+
+        private void updateJTableP12(string p12FilePath)
+        {
+            TableEntriesBean entries = (TableEntriesBean) null;
+            try
+            {
+                // A null status from init, for example a wrong password, prompts again. A null
+                // password or a CancelException ends the loop.
+                while ((object) entries == null)
+                {
+                    char[] password = P12Store.askPassword(this, "Password Required");
+                    java.lang.System.@out.println(new StringBuilder().append(password.Length).append("password tochar ").append(java.lang.Object.instancehelper_toString((object) password)).toString());
+                    if (password == null)
+                        break;
+                    p12Store = new P12Store();
+                    string status = p12Store.init(p12FilePath, password);
+                    // continue restarts the loop with a fresh prompt, and a new P12Store is
+                    // created on each attempt.
+                    if (status == null)
+                        continue;
+                    if (websignerRequest.getCertificateClass() == null)
+                        entries = p12Store.getTableEntries(websignerRequest.isEnableExpiryCheck(), websignerRequest.getRegexFilterIssuerName(), websignerRequest.getCertificateType());
+                    else
+                        entries = p12Store.getTableEntries(websignerRequest.isEnableExpiryCheck(), websignerRequest.getRegexFilterIssuerName(), websignerRequest.getCertificateType(), websignerRequest.getCertificateClass());
+                    if ((object) entries != null)
+                    {
+                        java.lang.System.@out.println("Adding to Table Entries");
+                        break;
+                    }
+                    java.lang.System.@out.println("Retrying...");
+                }
+            }
+            catch (CancelException)
+            {
+                java.lang.System.@out.println("UPDATE TABLE");
+                JOptionPane.showMessageDialog((Component) this, (object) "Password cancelled by user, so couldn't get the password");
+            }
+        }
+
+        /// <summary>
+        /// The CallerID is created on first use and reused afterwards, for the class-loader
+        /// resource lookup.
+        /// </summary>
+        private static ikvm.@internal.CallerID GetCallerId()
+        {
+            if ((object) Websigner.callerId == null)
+                Websigner.callerId = (ikvm.@internal.CallerID) new Websigner.CallerIdHolder();
+            return Websigner.callerId;
+        }
+
+        internal sealed class P12Filter : javax.swing.filechooser.FileFilter
+        {
+            private P12Filter()
+            {
+            }
+
+            public override bool accept(File file)
+            {
+                // Directories are always accepted so the chooser can navigate into them.
+                // Extensions match only in all-lowercase or all-uppercase form.
+                return (!java.lang.String.instancehelper_endsWith(file.getName(), ".p12") && !java.lang.String.instancehelper_endsWith(file.getName(), ".P12") && !java.lang.String.instancehelper_endsWith(file.getName(), ".pfx") && !java.lang.String.instancehelper_endsWith(file.getName(), ".PFX") && !file.isDirectory() ? 0 : 1) != 0;
+            }
+
+            public override string getDescription()
+            {
+                return "P12/PFX Files";
+            }
+        }
+
+        private sealed class CallerIdHolder : ikvm.@internal.CallerID
+        {
+            internal CallerIdHolder()
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace dalvilin.sign
+{
+	/// <summary>
+	/// Sends the cancel button action to the Websigner it was built with.
+	/// </summary>
+	internal sealed class WebsignerThirdActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
+	{
+		internal global::dalvilin.sign.Websigner websigner;
+		
+		internal WebsignerThirdActionListener(global::dalvilin.sign.Websigner websigner)
+		{
+			this.websigner = websigner;
+		}
+		
+		public  void actionPerformed(global::java.awt.@event.ActionEvent e)
+		{
+			global::dalvilin.sign.Websigner.InvokeJButtonCancelActionPerformed(this.websigner, e);
+
+		}
+	}
+}
