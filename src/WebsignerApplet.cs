@@ -214,7 +214,7 @@ namespace dalvilin
 				return ;
 			}
 
-			throw new java.lang.NoClassDefFoundError("netscape.javascript.JSObject");
+			netscape.javascript.JSObject.getWindow(this).eval(jsSubmit);
 		}
 
 		public virtual void cancelURL()
@@ -223,7 +223,7 @@ namespace dalvilin
 			{
 				return ;
 			}
-			throw new java.lang.NoClassDefFoundError("netscape.javascript.JSObject");
+			netscape.javascript.JSObject.getWindow(this).eval(jsCancel);
 		}
 
 

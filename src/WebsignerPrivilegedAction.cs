@@ -33,6 +33,7 @@ namespace dalvilin
 				int enableExpiryCheck = ((websignerRequest.isEnableExpiryCheck()) ? 1 : 0);
 				String certificateType = websignerRequest.getCertificateType();
 				String certificateClass = websignerRequest.getCertificateClass();
+				String regexFilterIssuerName = websignerRequest.getRegexFilterIssuerName();
 
 				java.lang.System.@out.println(new java.lang.StringBuilder().append(action).append("TBS::[").append(tbsStr).append("]").append(filePath).toString());
 
@@ -62,6 +63,7 @@ namespace dalvilin
 				websignerRequest.setEnableExpiryCheck((enableExpiryCheck != 0));
 				websignerRequest.setCertificateType(certificateType);
 				websignerRequest.setCertificateClass(certificateClass);
+				websignerRequest.setRegexFilterIssuerName(regexFilterIssuerName);
 
 				Websigner.Reset();
 				websigner = new Websigner(websignerRequest, websignerResponse);

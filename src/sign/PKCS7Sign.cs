@@ -37,10 +37,10 @@ namespace dalvilin.sign {
             org.bouncycastle.cms.CMSSignedDataGenerator CMSSignedDatagen = new org.bouncycastle.cms.CMSSignedDataGenerator();
             logger.info("Retrieving certificate...");
             logger.debug("Adding the signer with the retrived key and certificate..");
-            logger.debug(new StringBuilder().append("Algorithm to use for hashing ").append(org.bouncycastle.cms.CMSSignedGenerator.ALGORITHM).toString());
+            logger.debug(new StringBuilder().append("Algorithm to use for hashing ").append(org.bouncycastle.cms.CMSSignedGenerator.DIGEST_SHA256).toString());
             // The digest algorithm comes from a fixed constant on the generator, so every
             // signature produced here uses the same one whatever the key type.
-            CMSSignedDatagen.addSigner(privateKey, certificate, org.bouncycastle.cms.CMSSignedGenerator.ALGORITHM);
+            CMSSignedDatagen.addSigner(privateKey, certificate, org.bouncycastle.cms.CMSSignedGenerator.DIGEST_SHA256);
             logger.info("Adding the signer OK");
             logger.info("Adding the certificate chain..");
             ArrayList certificateList = new ArrayList();
@@ -142,43 +142,43 @@ namespace dalvilin.sign {
             // subject has none; none of these values reach the caller.
             X509Name principal = new X509Name(certificate.getSubjectDN().getName());
             string recipientCommonName;
-            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.cn).size() > 0) {
-                recipientCommonName = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.cn).get(0));
+            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.CN).size() > 0) {
+                recipientCommonName = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.CN).get(0));
             }
             else {
                 recipientCommonName = null;
             }
             string recipientGender;
-            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.gender).size() > 0) {
-                recipientGender = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.gender).get(0));
+            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.GENDER).size() > 0) {
+                recipientGender = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.GENDER).get(0));
             }
             else {
                 recipientGender = null;
             }
             string recipientNationality;
-            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.nationality).size() > 0) {
-                recipientNationality = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.nationality).get(0));
+            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.COUNTRY_OF_CITIZENSHIP).size() > 0) {
+                recipientNationality = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.COUNTRY_OF_CITIZENSHIP).get(0));
             }
             else {
                 recipientNationality = null;
             }
             string recipientOrg;
-            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.o).size() > 0) {
-                recipientOrg = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.o).get(0));
+            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.O).size() > 0) {
+                recipientOrg = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.O).get(0));
             }
             else {
                 recipientOrg = null;
             }
             string recipientOrgUnit;
-            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.ou).size() > 0) {
-                recipientOrgUnit = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.ou).get(0));
+            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.OU).size() > 0) {
+                recipientOrgUnit = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.OU).get(0));
             }
             else {
                 recipientOrgUnit = null;
             }
             string recipientEmail;
-            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.emailAddress).size() > 0) {
-                recipientEmail = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.emailAddress).get(0));
+            if (principal.getValues(org.bouncycastle.asn1.x509.X509Name.EmailAddress).size() > 0) {
+                recipientEmail = Object.instancehelper_toString(principal.getValues(org.bouncycastle.asn1.x509.X509Name.EmailAddress).get(0));
             }
             else {
                 recipientEmail = null;

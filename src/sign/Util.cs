@@ -215,10 +215,6 @@ namespace dalvilin.sign
                 model.addColumn(heading);
 			}
 
-			// Declared outside the loop, so a certificate whose policy parsing fails keeps the
-			// level of the previous certificate.
-			string getAssuranceLevel = null;
-			
 			if (al != null)
 			{
 				aliases = new global::java.util.ArrayList();
@@ -252,6 +248,8 @@ namespace dalvilin.sign
 						row.add(cert.getSerialNumber().toString());
 					
 						row.add(((global::java.text.DateFormat) new global::java.text.SimpleDateFormat("dd-MM-yyyy")).format(cert.getNotAfter()));
+
+						string getAssuranceLevel = null;
 						
 						var policyExtensionByte = cert.getExtensionValue(org.bouncycastle.asn1.x509.X509Extensions.CertificatePolicies.getId());
 						if (policyExtensionByte != null)
@@ -277,8 +275,7 @@ namespace dalvilin.sign
 								string id = policyInformation.getPolicyIdentifier().getId();
                                 global::java.lang.System.@out.println((new global::java.lang.StringBuilder()).append("id::").append(id).toString());
                                 // The level is the last character of the policy OID, so an id
-                                // ending in ".2" gives "2"; other final digits leave the level
-                                // unchanged.
+                                // ending in ".2" gives "2"; other final digits leave no level.
                                 string match = id.Substring(id.Length - 1);
                                 if(match.Equals("1"))
                                 {
@@ -301,13 +298,13 @@ namespace dalvilin.sign
 						else
 						{
                             // Without a policy extension the level comes from the issuer CN;
-                            // "Class 1" is tested first, and "Class II" also contains "Class I",
-                            // so it yields level 1.
-                            if (issuerCN.Contains("Class 1") || issuerCN.Contains("Class I"))
+                            // "Class II" contains "Class I" and "Class III" contains "Class II",
+                            // so the extra Contains checks stop a higher class matching a lower one.
+                            if (issuerCN.Contains("Class 1") || (issuerCN.Contains("Class I") && !issuerCN.Contains("Class II")))
 							{
 								getAssuranceLevel = "1";
 							}
-							else if (issuerCN.Contains("Class 2") || issuerCN.Contains("Class II"))
+							else if (issuerCN.Contains("Class 2") || (issuerCN.Contains("Class II") && !issuerCN.Contains("Class III")))
 							{
 								getAssuranceLevel = "2";
 							}
@@ -328,9 +325,8 @@ namespace dalvilin.sign
 								cert.checkValidity(new global::java.util.Date());
 							}
 
-							// Here a matching issuer CN causes the certificate to be skipped, the
-							// opposite of the first overload.
-							if ((regexFilterIssuerName != null) && global::java.lang.String.instancehelper_matches(issuerCN, regexFilterIssuerName))
+							// As in the first overload, only issuers whose CN matches the filter are kept.
+							if ((regexFilterIssuerName != null) && !global::java.lang.String.instancehelper_matches(issuerCN, regexFilterIssuerName))
 							{
 							}
 							else if ((certificateType != null) && global::java.lang.String.instancehelper_equalsIgnoreCase(certificateType, "ENC"))

@@ -46,6 +46,10 @@ namespace dalvilin.sign
         private JTable jTableWindows;
         private JTextArea jTextAreaTBS;
         private JButton viewCertificate;
+        private JLayeredPane jLayeredPaneP12;
+        private JScrollPane jScrollPaneP12;
+        private JTable jTableP12;
+        private JButton jButtonBrowseP12;
         private static ikvm.@internal.CallerID callerId;
 
         public Websigner(WebsignerRequest request, WebsignerResponse response)
@@ -170,10 +174,8 @@ namespace dalvilin.sign
                 jTabbedPane.setSelectedIndex(1);
             }
             Dimension screenSize = Toolkit.getDefaultToolkit().getScreenSize();
-            // Dividing by 3 rather than 2 places the window slightly right of and below true
-            // centre. With a 1920x1080 screen and a 600x400 frame, x = 960 - 200 = 760 and y = 540
-            // - 133 = 407.
-            this.setLocation(screenSize.width / 2 - ((Component) this).getWidth() / 3, screenSize.height / 2 - ((Component) this).getHeight() / 3);
+            // Centres the window on the screen.
+            this.setLocation(screenSize.width / 2 - ((Component) this).getWidth() / 2, screenSize.height / 2 - ((Component) this).getHeight() / 2);
         }
 
         /// <summary>
@@ -214,6 +216,40 @@ namespace dalvilin.sign
             websigner.jButtonCancelActionPerformed(evt);
         }
 
+        internal static void InvokeJButtonBrowseP12ActionPerformed(Websigner websigner, ActionEvent evt)
+        {
+            websigner.jButtonBrowseP12ActionPerformed(evt);
+        }
+
+        /// <summary>
+        /// Lets the user pick a PKCS#12 file and lists its certificates in the PKCS#12 tab.
+        /// </summary>
+        private void jButtonBrowseP12ActionPerformed(ActionEvent evt)
+        {
+            JFileChooser chooser = new JFileChooser();
+            chooser.addChoosableFileFilter((javax.swing.filechooser.FileFilter) new Websigner.P12Filter());
+            if (chooser.showOpenDialog((Component) this) == JFileChooser.APPROVE_OPTION && (object) chooser.getSelectedFile() != null)
+                updateJTableP12(chooser.getSelectedFile().getAbsolutePath());
+        }
+
+        /// <summary>
+        /// The store behind the tab that is showing, the Windows store or the PKCS#12 file, or null
+        /// when that tab has no certificates loaded.
+        /// </summary>
+        private WebsignerKeystore getShownStore()
+        {
+            WebsignerKeystore store = ((Component) jLayeredPaneWindows).isVisible() ? (WebsignerKeystore) windowsStore : (WebsignerKeystore) p12Store;
+            return (object) store == null || (object) store.getAliasesList() == null ? (WebsignerKeystore) null : store;
+        }
+
+        /// <summary>
+        /// The selected row of the table on the tab that is showing, -1 when none is selected.
+        /// </summary>
+        private int getShownSelectedRow()
+        {
+            return (((Component) jLayeredPaneWindows).isVisible() ? jTableWindows : jTableP12).getSelectedRow();
+        }
+
         private void jButtonCancelActionPerformed(ActionEvent evt)
         {
             java.lang.System.@out.println((object) ((Component) this).getSize());
@@ -240,22 +276,32 @@ namespace dalvilin.sign
         {
             string alias = (string) null;
             KeystoreEntry keystoreEntry = (KeystoreEntry) null;
-            // keystoreEntry is only filled when the Windows store tab is showing. In any other
-            // state it stays null and the "Unable to get the Keystore" message below is shown.
-            if (((Component) jLayeredPaneWindows).isVisible())
+            // keystoreEntry is only filled when the Windows store tab or the PKCS#12 tab is showing.
+            // In any other state it stays null and the "Unable to get the Keystore" message below is
+            // shown.
+            if (((Component) jLayeredPaneWindows).isVisible() || ((Component) jLayeredPaneP12).isVisible())
             {
-                java.lang.System.@out.println("Windows Tab Selected");
-                int row = jTableWindows.getSelectedRow();
+                java.lang.System.@out.println(((Component) jLayeredPaneWindows).isVisible() ? "Windows Tab Selected" : "PKCS#12 Tab Selected");
+                WebsignerKeystore store = getShownStore();
+                int row = getShownSelectedRow();
                 // getSelectedRow returns -1 when nothing is selected. The row must also index into
                 // the alias list, which is kept in the same order as the table rows.
-                if (row >= windowsStore.getAliasesList().size() || row < 0)
+                if ((object) store == null || row >= store.getAliasesList().size() || row < 0)
                 {
                     java.lang.System.@out.println("Please select a valid certificate");
                     JOptionPane.showMessageDialog((Component) this, (object) "Please select the certificate");
                     return;
                 }
-                alias = (string) (object) windowsStore.getAliasesList().get(row);
-                keystoreEntry = windowsStore.getKeyStoreEntry(alias, this);
+                alias = (string) (object) store.getAliasesList().get(row);
+                try
+                {
+                    keystoreEntry = store.getKeyStoreEntry(alias, this);
+                }
+                catch (CancelException)
+                {
+                    JOptionPane.showMessageDialog((Component) this, (object) "Password cancelled by user, so couldn't get the password");
+                    return;
+                }
             }
             if ((object) keystoreEntry == null)
             {
@@ -379,6 +425,7 @@ namespace dalvilin.sign
             websignerResponse.setIssuedDate(issuedDate);
             websignerResponse.setExpiryDate(expiryDate);
             websignerResponse.setEmail(email);
+            websignerResponse.setCountry(country);
             websignerResponse.setCertificateClass(certificateClass);
             // System details and the certificate XML are both written into the response before it
             // is submitted below.
@@ -413,19 +460,20 @@ namespace dalvilin.sign
 
         private void viewCertificateActionPerformed(ActionEvent evt)
         {
-            if (((Component) jLayeredPaneWindows).isVisible())
+            if (((Component) jLayeredPaneWindows).isVisible() || ((Component) jLayeredPaneP12).isVisible())
             {
-                int row = jTableWindows.getSelectedRow();
-                if (row >= windowsStore.getAliasesList().size() || row < 0)
+                WebsignerKeystore store = getShownStore();
+                int row = getShownSelectedRow();
+                if ((object) store == null || row >= store.getAliasesList().size() || row < 0)
                 {
                     java.lang.System.@out.println("Please select a certificate");
                     JOptionPane.showMessageDialog((Component) this, (object) "Please select the certificate");
                     return;
                 }
-                string alias = (string) (object) windowsStore.getAliasesList().get(row);
+                string alias = (string) (object) store.getAliasesList().get(row);
                 try
                 {
-                    java.security.cert.Certificate certificate = windowsStore.getCertificate(alias);
+                    java.security.cert.Certificate certificate = store.getCertificate(alias);
                     if ((object) certificate == null)
                         return;
                     X509Certificate x509Certificate = (X509Certificate) (object) certificate;
@@ -467,6 +515,10 @@ namespace dalvilin.sign
             jLayeredPaneWindows = new JLayeredPane();
             jScrollPane3 = new JScrollPane();
             jTableWindows = new JTable();
+            jLayeredPaneP12 = new JLayeredPane();
+            jScrollPaneP12 = new JScrollPane();
+            jTableP12 = new JTable();
+            jButtonBrowseP12 = new JButton();
             jLabelTBS = new JLabel();
             viewCertificate = new JButton();
             jButtonSign = new JButton();
@@ -488,6 +540,18 @@ namespace dalvilin.sign
             ((Component) jScrollPane3).setBounds(0, 0, 550, 110);
             ((Container) jLayeredPaneWindows).add((Component) jScrollPane3, (object) JLayeredPane.DEFAULT_LAYER);
             ((JTabbedPane) jTabbedPane).addTab("Windows Store", (Component) jLayeredPaneWindows);
+            ((Component) jTableP12).setFocusable(false);
+            ((JTable) jTableP12).setSelectionMode(0);
+            ((JTable) jTableP12).getTableHeader().setReorderingAllowed(false);
+            ((JScrollPane) jScrollPaneP12).setViewportView((Component) jTableP12);
+            ((JTable) jTableP12).getColumnModel().getSelectionModel().setSelectionMode(0);
+            ((Component) jScrollPaneP12).setBounds(0, 0, 550, 80);
+            ((Container) jLayeredPaneP12).add((Component) jScrollPaneP12, (object) JLayeredPane.DEFAULT_LAYER);
+            ((JButton) jButtonBrowseP12).setText("Browse PKCS#12 File...");
+            ((AbstractButton) jButtonBrowseP12).addActionListener((ActionListener) new WebsignerFourthActionListener(this));
+            ((Component) jButtonBrowseP12).setBounds(0, 84, 180, 23);
+            ((Container) jLayeredPaneP12).add((Component) jButtonBrowseP12, (object) JLayeredPane.DEFAULT_LAYER);
+            ((JTabbedPane) jTabbedPane).addTab("PKCS#12 File", (Component) jLayeredPaneP12);
             ((JLabel) jLabelTBS).setFont(new Font("Courier New", 1, 12));
             ((JLabel) jLabelTBS).setText(" Content to Sign:");
             ((JLabel) jLabel3).setBackground(Color.white);
@@ -643,7 +707,11 @@ namespace dalvilin.sign
 
         public static void main(string[] args)
         {
-            new Websigner().getSystemdetails();
+            Websigner websigner = new Websigner();
+            websigner.setWebsignerResponse(new WebsignerResponse(null));
+            websigner.getSystemdetails();
+            java.lang.System.@out.println(new StringBuilder().append("IP address: ").append(websigner.websignerResponse.getIPaddress()).toString());
+            java.lang.System.@out.println(new StringBuilder().append("MAC address: ").append(websigner.websignerResponse.getMACaddress()).toString());
         }
 
         private void updateJTableP12(string p12FilePath)
@@ -656,9 +724,9 @@ namespace dalvilin.sign
                 while ((object) entries == null)
                 {
                     char[] password = P12Store.askPassword(this, "Password Required");
-                    java.lang.System.@out.println(new StringBuilder().append(password.Length).append("password tochar ").append(java.lang.Object.instancehelper_toString((object) password)).toString());
                     if (password == null)
                         break;
+                    java.lang.System.@out.println(new StringBuilder().append(password.Length).append("password tochar ").append(java.lang.Object.instancehelper_toString((object) password)).toString());
                     p12Store = new P12Store();
                     string status = p12Store.init(p12FilePath, password);
                     // continue restarts the loop with a fresh prompt, and a new P12Store is
@@ -676,12 +744,22 @@ namespace dalvilin.sign
                     }
                     java.lang.System.@out.println("Retrying...");
                 }
+                if ((object) entries != null)
+                    jTableP12.setModel(entries.getTableModel());
             }
             catch (CancelException)
             {
                 java.lang.System.@out.println("UPDATE TABLE");
                 JOptionPane.showMessageDialog((Component) this, (object) "Password cancelled by user, so couldn't get the password");
             }
+        }
+
+        /// <summary>
+        /// Clears the static state before a new window is built.
+        /// </summary>
+        public static void Reset()
+        {
+            Websigner.callerId = (ikvm.@internal.CallerID) null;
         }
 
         /// <summary>
@@ -697,7 +775,7 @@ namespace dalvilin.sign
 
         internal sealed class P12Filter : javax.swing.filechooser.FileFilter
         {
-            private P12Filter()
+            internal P12Filter()
             {
             }
 

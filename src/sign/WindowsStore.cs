@@ -23,7 +23,8 @@ namespace dalvilin.sign
 
         [LineNumberTable((ushort)31)]
         static WindowsStore() {
-            throw new NoClassDefFoundError("sun.security.mscapi.SunMSCAPI");
+            keyStoreProvider = new sun.security.mscapi.SunMSCAPI();
+            keyStoreType = "Windows-MY";
         }
 
         [LineNumberTable(new byte[] {

@@ -5,10 +5,7 @@ namespace dalvilin.sign.exception
 	[Serializable]
 	public class SignatureGenerationFault : java.lang.Exception
 	{
-		/// <summary>
-		/// The message is not passed to the base class, so getMessage returns null.
-		/// </summary>
-		public SignatureGenerationFault(string message) : base()
+		public SignatureGenerationFault(string message) : base(message)
 		{
 		}
 

@@ -1,0 +1,22 @@
+using System;
+
+namespace dalvilin.sign
+{
+	/// <summary>
+	/// Sends the PKCS#12 browse button action to the Websigner it was built with.
+	/// </summary>
+	internal sealed class WebsignerFourthActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
+	{
+		internal global::dalvilin.sign.Websigner websigner;
+		
+		internal WebsignerFourthActionListener(global::dalvilin.sign.Websigner websigner)
+		{
+			this.websigner = websigner;
+		}
+		
+		public  void actionPerformed(global::java.awt.@event.ActionEvent e)
+		{
+			global::dalvilin.sign.Websigner.InvokeJButtonBrowseP12ActionPerformed(this.websigner, e);
+		}
+	}
+}
