@@ -36,11 +36,14 @@ namespace dalvilin
 					java.lang.Throwable.instancehelper_printStackTrace(e.InnerException);
 					status = 1;
 				}
-				while (Application.OpenForms.Cast<Form>().Any(form => form.Visible))
+				System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 50 };
+				watch.Tick += (sender, e) =>
 				{
-					Application.DoEvents();
-					Thread.Sleep(10);
-				}
+					if (!Application.OpenForms.Cast<Form>().Any(form => form.Visible))
+						Application.ExitThread();
+				};
+				watch.Start();
+				Application.Run();
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();

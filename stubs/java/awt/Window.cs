@@ -12,9 +12,9 @@ namespace java.awt
 		internal WF.Form f;
 		internal Window own;
 		internal Container cp;
-		internal bool modal, gone, hiding;
+		internal bool modal, gone;
+		private bool inModal, ending;
 		private readonly List<WindowListener> wl = new List<WindowListener>();
-		private static readonly List<WF.Form> modals = new List<WF.Form>();
 
 		internal Window(Window owner) : base(new WF.Form(), null)
 		{
@@ -30,10 +30,11 @@ namespace java.awt
 			// The title-bar close button: windowClosing listeners, then hide (HIDE_ON_CLOSE).
 			f.FormClosing += (s, e) =>
 			{
-				if (gone) return;
-				e.Cancel = true;
-				if (hiding) return;
+				if (gone || ending) return;
 				foreach (var l in wl.ToArray()) Dispatch.run(() => l.windowClosing(new WindowEvent()));
+				// A modal dialog is let close (which ends its loop and hides it); any other window is hidden instead.
+				if (inModal) { visible = false; ending = true; return; }
+				e.Cancel = true;
 				setVisible(false);
 			};
 		}
@@ -44,7 +45,7 @@ namespace java.awt
 			else f.ClientSize = cp.pref();
 		}
 
-		public void dispose() { gone = true; visible = false; f.Dispose(); }
+		public void dispose() { setVisible(false); gone = true; if (!inModal) f.Dispose(); }
 
 		public void addWindowListener(WindowListener l) { wl.Add(l); }
 
@@ -59,44 +60,29 @@ namespace java.awt
 
 		public void setAlwaysOnTop(bool b) { f.TopMost = b; }
 
-		// A modal dialog runs WinForms' own modal loop (dialog keys work there) until it is hidden; the windows under it keep painting.
+		// A modal dialog runs WinForms' modal loop (other windows are disabled but keep painting, dialog keys work) until it is
+		// hidden; ending that loop through DialogResult (not Hide) lets Mono enable the other windows again.
 		public override void setVisible(bool b)
 		{
-			if (!b)
+			if (b)
 			{
-				visible = false;
-				hiding = true;
-				try { if (!f.IsDisposed) f.Hide(); } finally { hiding = false; }
+				if (gone || f.Visible) return;
+				var o = own == null ? null : own.f;
+				if (o != null && !o.IsDisposed && o.Visible)
+				{
+					if (o.TopMost) f.TopMost = true;
+					if (f.Owner == null) f.Owner = o;
+				}
+				visible = true;
+				if (!modal) { f.Show(); f.Activate(); return; }
+				inModal = true;
+				try { f.ShowDialog(); }
+				finally { inModal = ending = visible = false; if (gone) f.Dispose(); }
 				return;
 			}
-			if (gone || f.Visible) return;
-			var o = own == null ? null : own.f;
-			if (o != null && !o.IsDisposed && o.Visible)
-			{
-				if (o.TopMost) f.TopMost = true;
-				if (f.Owner == null) f.Owner = o;
-			}
-			visible = true;
-			if (!modal) { f.Show(); f.Activate(); return; }
-			if (!filtering) { WF.Application.AddMessageFilter(new Block()); filtering = true; }
-			modals.Add(f);
-			try { f.ShowDialog(); }
-			finally { modals.Remove(f); visible = false; }
-		}
-
-		private static bool filtering;
-
-		// While a modal dialog shows, mouse and key input to the other windows is dropped, as in Java.
-		private sealed class Block : WF.IMessageFilter
-		{
-			public bool PreFilterMessage(ref WF.Message m)
-			{
-				int x = m.Msg;
-				if (modals.Count == 0 || !(x >= 0x100 && x <= 0x109 || x >= 0x200 && x <= 0x20E || x >= 0xA1 && x <= 0xA9)) return false;
-				var t = WF.Control.FromHandle(m.HWnd);
-				while (t != null && !(t is WF.Form)) t = t.Parent;
-				return t != null && t != modals[modals.Count - 1];
-			}
+			visible = false;
+			if (inModal) { ending = true; f.DialogResult = WF.DialogResult.Cancel; }
+			else if (!f.IsDisposed) f.Hide();
 		}
 	}
 

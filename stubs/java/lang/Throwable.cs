@@ -28,6 +28,7 @@ namespace java.lang
 			for (; e != null; e = e.InnerException, prefix = "Caused by: ")
 			{
 				System.err.println(prefix + Object.instancehelper_toString(e));
+				if (!(e is Throwable)) return;
 				if (e.StackTrace != null) System.err.println(e.StackTrace);
 			}
 		}

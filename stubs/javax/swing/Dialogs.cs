@@ -28,6 +28,13 @@ namespace javax.swing
 
 		public static void showMessageDialog(Component parentComponent, object message) { ask(parentComponent, message, "Message", new[] { "OK" }, 1); }
 
+		// Escape closes the dialog, as the close button does.
+		internal static void escape(JDialog d)
+		{
+			d.f.KeyPreview = true;
+			d.f.KeyDown += (s, e) => { if (e.KeyCode == WF.Keys.Escape) d.setVisible(false); };
+		}
+
 		internal static int ask(Component parent, object message, string title, string[] opts, int type)
 		{
 			var d = new JDialog(Dispatch.windowOf(parent), title, true);
@@ -45,6 +52,7 @@ namespace javax.swing
 				buttons.add(b);
 				if (d.f.AcceptButton == null) d.f.AcceptButton = (WF.Button)b.c;
 			}
+			escape(d);
 			d.getContentPane().add(top, "Center");
 			d.getContentPane().add(buttons, "South");
 			d.pack();
@@ -111,6 +119,7 @@ namespace javax.swing
 			ok.Click += (s, e) => Dispatch.run(go);
 			no.Click += (s, e) => d.setVisible(false);
 			d.f.AcceptButton = ok;
+			JOptionPane.escape(d);
 			d.f.Shown += (s, e) => name.Focus();
 			fill();
 			d.setSize(520, 400);

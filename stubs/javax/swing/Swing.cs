@@ -38,7 +38,7 @@ namespace javax.swing
 
 		public JLabel() : this("") { }
 
-		public JLabel(string text) : base(new WF.Label { UseMnemonic = false, TextAlign = SD.ContentAlignment.MiddleLeft, ImageAlign = SD.ContentAlignment.MiddleLeft }, null)
+		public JLabel(string text) : base(new WF.Label { UseMnemonic = false, AutoEllipsis = true, TextAlign = SD.ContentAlignment.MiddleLeft, ImageAlign = SD.ContentAlignment.MiddleLeft }, null)
 		{
 			c.Text = text;
 			opaque = false;
@@ -61,7 +61,8 @@ namespace javax.swing
 		{
 			var t = c.Text.Length > 0 ? measure(c.Text, 8, 4) : SD.Size.Empty;
 			var i = l.Image;
-			return i == null ? t : new SD.Size(i.Width + t.Width, Math.Max(i.Height, t.Height));
+			// Mono's Label leaves out an image that fills it exactly, hence the extra pixels.
+			return i == null ? t : new SD.Size(i.Width + t.Width + 2, Math.Max(i.Height + 2, t.Height));
 		}
 	}
 

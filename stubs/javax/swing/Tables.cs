@@ -109,7 +109,7 @@ namespace javax.swing
 		private void widths()
 		{
 			int n = v.Columns.Count;
-			foreach (WF.ColumnHeader h in v.Columns) h.Width = Math.Max(20, (v.ClientSize.Width - 4) / n);
+			foreach (WF.ColumnHeader h in v.Columns) h.Width = Math.Max(20, (v.ClientSize.Width - WF.SystemInformation.VerticalScrollBarWidth - 4) / n);
 		}
 
 		public int getSelectedRow() { return v.SelectedIndices.Count == 0 ? -1 : v.SelectedIndices[0]; }

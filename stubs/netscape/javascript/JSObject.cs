@@ -1,5 +1,4 @@
-// Stand-in for netscape.javascript.JSObject (the browser's script engine, not here): the page that hosts an applet is the
-// AppletStub its host set, and it evaluates the applet's scripts itself.
+// Stand-in for netscape.javascript.JSObject (the browser page's script engine, not here): the page hosting the applet, as its AppletStub, runs the scripts.
 namespace netscape.javascript
 {
 	public abstract class JSObject : java.lang.Object

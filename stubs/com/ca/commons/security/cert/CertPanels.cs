@@ -50,6 +50,14 @@ namespace com.ca.commons.security.cert
 			{ "2.5.29.35", "Authority Key Identifier" }, { "2.5.29.37", "Extended Key Usage" }, { "1.3.6.1.5.5.7.1.1", "Authority Information Access" },
 		};
 
+		private static string usage(bool[] bits)
+		{
+			var n = new[] { "Digital Signature", "Non-Repudiation", "Key Encipherment", "Data Encipherment", "Key Agreement", "Certificate Signing", "CRL Signing", "Encipher Only", "Decipher Only" };
+			var l = new List<string>();
+			for (int i = 0; i < bits.Length && i < n.Length; i++) if (bits[i]) l.Add(n[i]);
+			return string.Join(", ", l);
+		}
+
 		public CertDetailsViewPanel(java.security.cert.X509Certificate cert)
 		{
 			BCX.X509Certificate x = cert.bc;
@@ -77,8 +85,8 @@ namespace com.ca.commons.security.cert
 				if (oids == null) continue;
 				foreach (var oid in oids)
 				{
-					var inner = Asn1Object.FromByteArray(x.GetExtensionValue(new DerObjectIdentifier(oid)).GetOctets());
-					string v = Org.BouncyCastle.Asn1.Utilities.Asn1Dump.DumpAsString(inner);
+					string v = oid == "2.5.29.15" ? usage(x.GetKeyUsage())
+						: Org.BouncyCastle.Asn1.Utilities.Asn1Dump.DumpAsString(Asn1Object.FromByteArray(x.GetExtensionValue(new DerObjectIdentifier(oid)).GetOctets()));
 					string name = names.TryGetValue(oid, out var nm) ? nm : oid;
 					row(critical ? name + " (critical)" : name, v, v);
 				}
