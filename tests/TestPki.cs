@@ -17,7 +17,7 @@ namespace Websigner.Tests
     internal static class TestPki
     {
         private static readonly SecureRandom random = new SecureRandom();
-        private static AsymmetricCipherKeyPair sharedKeys;
+        private static readonly AsymmetricCipherKeyPair sharedKeys = NewKeys();
 
         internal sealed class Spec
         {
@@ -29,14 +29,16 @@ namespace Websigner.Tests
             public string PolicyOid;
         }
 
+        private static AsymmetricCipherKeyPair NewKeys()
+        {
+            var generator = new RsaKeyPairGenerator();
+            generator.Init(new KeyGenerationParameters(random, 2048));
+            return generator.GenerateKeyPair();
+        }
+
+        /// <summary>One key pair serves every certificate, made once for all the test threads.</summary>
         internal static AsymmetricCipherKeyPair Keys()
         {
-            if (sharedKeys == null)
-            {
-                var generator = new RsaKeyPairGenerator();
-                generator.Init(new KeyGenerationParameters(random, 2048));
-                sharedKeys = generator.GenerateKeyPair();
-            }
             return sharedKeys;
         }
 
