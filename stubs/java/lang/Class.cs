@@ -43,8 +43,6 @@ namespace java.lang
 		}
 
 		public Class getEnclosingClass() { return type.DeclaringType == null ? null : of(type.DeclaringType); }
-
-		public override string toString() { return (type.IsInterface ? "interface " : "class ") + getName(); }
 	}
 
 	public class ClassLoader : Object

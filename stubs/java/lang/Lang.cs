@@ -28,8 +28,6 @@ namespace java.lang
 		private Byte(byte value) { this.value = value; }
 
 		public static Byte valueOf(byte b) { return new Byte(b); }
-
-		public override string toString() { return ((sbyte)value).ToString(); }
 	}
 
 	public class Thread : Object

@@ -20,8 +20,6 @@ namespace java.util
 		public Iterator iterator() { return new Cursor(items.ToArray()); }
 		internal Enumeration elements() { return new Cursor(items.ToArray()); }
 
-		public override string toString() { return "[" + string.Join(", ", items.ConvertAll(java.lang.Object.instancehelper_toString)) + "]"; }
-
 		private sealed class Cursor : Iterator, Enumeration
 		{
 			private readonly object[] items;
@@ -59,8 +57,6 @@ namespace java.util
 		public long getTime() { return time; }
 
 		public bool before(Date when) { return time < when.time; }
-
-		public override string toString() { return toLocalTime().ToString("ddd MMM dd HH:mm:ss yyyy", System.Globalization.CultureInfo.InvariantCulture); }
 	}
 
 	public class StringTokenizer : java.lang.Object
