@@ -23,6 +23,7 @@ namespace dalvilin
 			{
 				java.lang.System.@out.println("websigner is not null.. disposing");
 				websigner.dispose();
+				websigner = null;
 			}
 			try
 			{
@@ -70,8 +71,9 @@ namespace dalvilin
 				websigner.setVisible(true);
 
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				java.lang.Throwable.instancehelper_printStackTrace(ex);
 			}
 			return websigner;
 		}

@@ -20,13 +20,16 @@ namespace Websigner.Tests
             java.security.KeyStore keyStore = TestPki.Load(TestPki.P12("pw",
                 new TestPki.Spec { Alias = "dsc", Issuer = "CN=Alpha CA" },
                 new TestPki.Spec { Alias = "expired", Issuer = "CN=Alpha CA", NotBeforeDays = -30, NotAfterDays = -1 },
-                new TestPki.Spec { Alias = "enc", Issuer = "CN=Beta CA", KeyUsage = KeyUsage.KeyEncipherment }), "pw");
+                new TestPki.Spec { Alias = "enc", Issuer = "CN=Beta CA", KeyUsage = KeyUsage.KeyEncipherment },
+                new TestPki.Spec { Alias = "no-usage", Issuer = "CN=Beta CA", KeyUsage = 0 }), "pw");
 
-            Assert.Equal(new[] { "dsc", "enc", "expired" }, Listed(Util.getTableEntries(keyStore, false, null, null)));
-            Assert.Equal(new[] { "dsc", "enc" }, Listed(Util.getTableEntries(keyStore, true, null, null)));
+            Assert.Equal(new[] { "dsc", "enc", "expired", "no-usage" }, Listed(Util.getTableEntries(keyStore, false, null, null)));
+            Assert.Equal(new[] { "dsc", "enc", "no-usage" }, Listed(Util.getTableEntries(keyStore, true, null, null)));
             Assert.Equal(new[] { "dsc", "expired" }, Listed(Util.getTableEntries(keyStore, false, "Alpha.*", null)));
             Assert.Equal(new[] { "enc" }, Listed(Util.getTableEntries(keyStore, false, null, "ENC")));
             Assert.Equal(new[] { "dsc", "expired" }, Listed(Util.getTableEntries(keyStore, false, null, "DSC")));
+            Assert.Equal(new[] { "enc" }, Listed(Util.getTableEntries(keyStore, false, null, "ENC", "0")));
+            Assert.Equal(new[] { "dsc", "expired" }, Listed(Util.getTableEntries(keyStore, false, null, "DSC", "0")));
 
             TableEntriesBean entries = Util.getTableEntries(keyStore, true, null, null);
             Assert.Equal(6, entries.getTableModel().getRowCount());

@@ -82,6 +82,7 @@ namespace Websigner.Tests
 
             Assert.Null(store.init(path, "wrong".ToCharArray()));
             Assert.Equal("success", store.init(path, "secret".ToCharArray()));
+            using (new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None)) { }
             Assert.Equal(new[] { "signer" }, TestPki.Aliases(store.getTableEntries(false, null, null)));
             Assert.Equal("signer", store.getAliasesList().get(0));
         }
@@ -104,11 +105,14 @@ namespace Websigner.Tests
         [Fact]
         public void CommonNameOrTheWholeName()
         {
-            java.security.KeyStore keyStore = TestPki.Load(TestPki.P12("secret", new TestPki.Spec(), new TestPki.Spec { Alias = "nocn", Subject = "C=IN, O=Org" }), "secret");
+            java.security.KeyStore keyStore = TestPki.Load(TestPki.P12("secret", new TestPki.Spec(), new TestPki.Spec { Alias = "nocn", Subject = "C=IN, O=Org" },
+                new TestPki.Spec { Alias = "comma", Subject = "CN=Ann, O=Org\\, Inc., C=IN" }), "secret");
 
             var withCn = (java.security.cert.X509Certificate)keyStore.getCertificate("signer");
             var withoutCn = (java.security.cert.X509Certificate)keyStore.getCertificate("nocn");
+            var commaInValue = (java.security.cert.X509Certificate)keyStore.getCertificate("comma");
             Assert.Equal("Ann", new X500Parser(withCn.getSubjectX500Principal()).getCN());
+            Assert.Equal("Ann", new X500Parser(commaInValue.getSubjectX500Principal()).getCN());
             Assert.Equal("O=Org, C=IN", new X500Parser(withoutCn.getSubjectX500Principal()).getCN());
         }
     }

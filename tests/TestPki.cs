@@ -51,7 +51,8 @@ namespace Websigner.Tests
             generator.SetNotBefore(DateTime.UtcNow.AddDays(spec.NotBeforeDays));
             generator.SetNotAfter(DateTime.UtcNow.AddDays(spec.NotAfterDays));
             generator.SetPublicKey(Keys().Public);
-            generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(spec.KeyUsage));
+            if (spec.KeyUsage != 0)
+                generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(spec.KeyUsage));
             if (spec.PolicyOid != null)
                 generator.AddExtension(X509Extensions.CertificatePolicies, false, new DerSequence(new PolicyInformation(new DerObjectIdentifier(spec.PolicyOid))));
             return generator.Generate(new Asn1SignatureFactory("SHA256WithRSA", Keys().Private, random));

@@ -87,8 +87,14 @@ namespace dalvilin.certviewer
 				if (saveFileCheck(ff))
 				{
 					java.io.FileOutputStream fos = new java.io.FileOutputStream(ff);
-					fos.write(ba);
-					fos.close();
+					try
+					{
+						fos.write(ba);
+					}
+					finally
+					{
+						fos.close();
+					}
 				}
 			}
 			catch (java.lang.Exception e)
@@ -145,8 +151,15 @@ namespace dalvilin.certviewer
 			{
 				java.io.FileInputStream @is = new java.io.FileInputStream(f);
 				CertificateFactory certificatefactory = CertificateFactory.getInstance("X.509");
-				java.security.cert.Certificate certificate = certificatefactory.generateCertificate(@is);
-				return certificate;
+				try
+				{
+					java.security.cert.Certificate certificate = certificatefactory.generateCertificate(@is);
+					return certificate;
+				}
+				finally
+				{
+					@is.close();
+				}
 			}
 			catch (java.lang.Exception exception)
 			{
@@ -279,6 +292,11 @@ namespace dalvilin.certviewer
 			try
 			{
 				java.security.cert.X509Certificate cert = (java.security.cert.X509Certificate) importCertificate("work/xxx.der");
+				// importCertificate has printed why no certificate was read.
+				if (cert == null)
+				{
+					return;
+				}
 				CertViewer viewer = new CertViewer(frame, cert);
 				viewer.addWindowListener(new WindowAdapter2());
 				viewer.setVisible(true);

@@ -188,6 +188,7 @@ namespace dalvilin.sign
 			{
 				KeyStore keyStore = KeyStore.getInstance("PKCS12");
 				keyStore.load((java.io.InputStream)fis, password);
+				fis.close();
 				// The store is kept only after a full load, so a failed load leaves the previous
 				// store in place.
 				loadedKeyStore = keyStore;
@@ -202,8 +203,7 @@ namespace dalvilin.sign
 				}
 				e2.printStackTrace();
 			}
-			// The stream is closed only on the failure path; on success the method returns before
-			// reaching this close.
+			// The failure path closes the stream here; the success path closed it after the load.
 			try
 			{
 				fis.close();

@@ -106,13 +106,12 @@ namespace dalvilin.sign
 							    if( (certificateType != null) && global::java.lang.String.instancehelper_equalsIgnoreCase(certificateType, "ENC") )
 							    {
 								    // getKeyUsage returns null when the certificate has no key
-								    // usage extension, so indexing it assumes the extension is
-								    // present.
+								    // usage extension; such a certificate is not listed.
 								    bool[] keyUsage = cert.getKeyUsage();
 
 								    // Bits 2 and 3 are keyEncipherment and dataEncipherment in the
 								    // X.509 KeyUsage order.
-								    if(keyUsage[2] || keyUsage[3])
+								    if(keyUsage != null && (keyUsage[2] || keyUsage[3]))
 								    {
                                         aliases.add(alias);
 									    model.addRow(row.toArray());
@@ -125,7 +124,7 @@ namespace dalvilin.sign
 
 								    // Bits 0 and 1 are digitalSignature and nonRepudiation in the
 								    // X.509 KeyUsage order.
-								    if(keyUsage[0] || keyUsage[1])
+								    if(keyUsage != null && (keyUsage[0] || keyUsage[1]))
 								    {
                                         aliases.add(alias);
 									    model.addRow( row.toArray() );
@@ -333,7 +332,7 @@ namespace dalvilin.sign
 							{
 								bool[] keyUsage = cert.getKeyUsage();
 
-								if (keyUsage[2] || keyUsage[3])
+								if (keyUsage != null && (keyUsage[2] || keyUsage[3]))
 								{
 									aliases.add(alias);
 
@@ -345,7 +344,7 @@ namespace dalvilin.sign
 
 								bool[] keyUsage = cert.getKeyUsage();
 
-								if (keyUsage[0] || keyUsage[1])
+								if (keyUsage != null && (keyUsage[0] || keyUsage[1]))
 								{
 									aliases.add(alias);
 

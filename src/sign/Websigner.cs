@@ -380,8 +380,10 @@ namespace dalvilin.sign
                         // The order of the tests matters because "Class II" contains "Class I" and
                         // "Class III" contains "Class II". The extra Contains checks stop a Class
                         // II or III issuer from matching a lower class. An issuer that names no
-                        // class defaults to "3".
-                        if (issuerCommonName.Contains("Class 1") || (issuerCommonName.Contains("Class I") && !issuerCommonName.Contains("Class II")))
+                        // class, or has no CN, defaults to "3".
+                        if (issuerCommonName == null)
+                            certificateClass = "3";
+                        else if (issuerCommonName.Contains("Class 1") || (issuerCommonName.Contains("Class I") && !issuerCommonName.Contains("Class II")))
                             certificateClass = "1";
                         else if (issuerCommonName.Contains("Class 2") || (issuerCommonName.Contains("Class II") && !issuerCommonName.Contains("Class III")))
                             certificateClass = "2";
@@ -637,38 +639,38 @@ namespace dalvilin.sign
                 ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(header));
                 ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes("<Certificate>\n"));
                 // Every field is always written, with "NA" standing in for null, so the XML always
-                // has the same set of elements.
+                // has the same set of elements; the values are escaped for XML.
                 if (commonname != null)
-                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<CommonName>").append(commonname).append("</CommonName>\n").toString()));
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<CommonName>").append(System.Security.SecurityElement.Escape(commonname)).append("</CommonName>\n").toString()));
                 else
                     ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<CommonName>").append("NA").append("</CommonName>\n").toString()));
                 if (serialNumber != null)
-                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<SerialNumber>").append(serialNumber).append("</SerialNumber>\n").toString()));
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<SerialNumber>").append(System.Security.SecurityElement.Escape(serialNumber)).append("</SerialNumber>\n").toString()));
                 else
                     ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<SerialNumber>").append("NA").append("</SerialNumber>\n").toString()));
                 if (issuedDate != null)
-                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuedDate>").append(issuedDate).append("</IssuedDate>\n").toString()));
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuedDate>").append(System.Security.SecurityElement.Escape(issuedDate)).append("</IssuedDate>\n").toString()));
                 else
                     ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuedDate>").append("NA").append("</IssuedDate>\n").toString()));
                 if (expiryDate != null)
-                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<ExpiryDate>").append(expiryDate).append("</ExpiryDate>\n").toString()));
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<ExpiryDate>").append(System.Security.SecurityElement.Escape(expiryDate)).append("</ExpiryDate>\n").toString()));
                 else
                     ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<ExpiryDate>").append("NA").append("</ExpiryDate>\n").toString()));
                 if (issuerCommonName != null)
-                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuerCommonName>").append(issuerCommonName).append("</IssuerCommonName>\n").toString()));
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuerCommonName>").append(System.Security.SecurityElement.Escape(issuerCommonName)).append("</IssuerCommonName>\n").toString()));
                 else
                     ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<IssuerCommonName>").append("NA").append("</IssuerCommonName>\n").toString()));
                 if (country != null)
-                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Country>").append(country).append("</Country>\n").toString()));
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Country>").append(System.Security.SecurityElement.Escape(country)).append("</Country>\n").toString()));
                 else
                     ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Country>").append("NA").append("</Country>\n").toString()));
                 if (email != null)
-                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Email>").append(email).append("</Email>\n").toString()));
+                    ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Email>").append(System.Security.SecurityElement.Escape(email)).append("</Email>\n").toString()));
                 else
                     ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes(new StringBuilder("<Email>").append("NA").append("</Email>\n").toString()));
                 ((OutputStream) stream).write(java.lang.String.instancehelper_getBytes("</Certificate>"));
                 stream.close();
-                xml = stream.toString("UTF-8");
+                xml = stream.toString();
             }
             catch (System.Exception ex)
             {

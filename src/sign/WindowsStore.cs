@@ -101,10 +101,9 @@ namespace dalvilin.sign
                 exception2.printStackTrace();
                 return null;
             }
-            catch (CertificateException)
+            catch (CertificateException exception3)
             {
-                // A certificate error returns null without printing anything, unlike the other
-                // failures.
+                exception3.printStackTrace();
                 return null;
             }
             try
@@ -165,8 +164,9 @@ namespace dalvilin.sign
                 exception2.printStackTrace();
                 return null;
             }
-            catch (CertificateException)
+            catch (CertificateException exception3)
             {
+                exception3.printStackTrace();
                 return null;
             }
             try

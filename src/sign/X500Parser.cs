@@ -29,11 +29,21 @@ namespace dalvilin.sign
             string name = principal.toString();
             this.x500elements = new ArrayList();
             int startPos = 0;
-            // Entries are split at every comma in the name's text form. For "CN=Ann, O=Org" the
-            // result is CN with value Ann, then O with value Org, with spaces trimmed.
+            // Entries are split at the commas in the name's text form. For "CN=Ann, O=Org" the
+            // result is CN with value Ann, then O with value Org, with spaces trimmed. A comma
+            // inside quotes or after a backslash belongs to the value.
             while (startPos < String.instancehelper_length(name) - 1) {
-                int endPos = String.instancehelper_indexOf(name, ",", startPos);
-                if (endPos < 0) {
+                int endPos = startPos;
+                bool quoted = false;
+                while (endPos < String.instancehelper_length(name) && (quoted || String.instancehelper_charAt(name, endPos) != ',')) {
+                    if (String.instancehelper_charAt(name, endPos) == '"') {
+                        quoted = !quoted;
+                    } else if (String.instancehelper_charAt(name, endPos) == '\\') {
+                        endPos++;
+                    }
+                    endPos++;
+                }
+                if (endPos > String.instancehelper_length(name)) {
                     endPos = String.instancehelper_length(name);
                 }
                 string x500entry = String.instancehelper_trim(String.instancehelper_substring(name, startPos, endPos));

@@ -10,9 +10,9 @@ namespace dalvilin.sign.exception
 		}
 
 		/// <summary>
-		/// Keeps the cause both as the base cause and in hiddenException.
+		/// Keeps the message, and the cause both as the base cause and in hiddenException.
 		/// </summary>
-		public SignatureGenerationFault(string message, java.lang.Exception e) : base(e)
+		public SignatureGenerationFault(string message, java.lang.Exception e) : base(message, e)
 		{
 			this.hiddenException = e;
 		}

@@ -14,6 +14,7 @@ namespace java.lang
 		public static bool instancehelper_equals(string s, object other) { return s.Equals(other); }
 		public static string instancehelper_trim(string s) { return s.Trim(whitespace); }
 		public static int instancehelper_length(string s) { return s.Length; }
+		public static char instancehelper_charAt(string s, int index) { return s[index]; }
 		public static int instancehelper_indexOf(string s, string str) { return s.IndexOf(str, global::System.StringComparison.Ordinal); }
 		public static int instancehelper_indexOf(string s, string str, int fromIndex) { return fromIndex >= s.Length ? (str.Length == 0 ? s.Length : -1) : s.IndexOf(str, global::System.Math.Max(fromIndex, 0), global::System.StringComparison.Ordinal); }
 		public static string instancehelper_substring(string s, int beginIndex) { return s.Substring(beginIndex); }

@@ -57,7 +57,12 @@ namespace java.lang
 		internal ClassCastException(global::System.Exception x) : base(x.Message, x) { }
 	}
 
-	public class ArrayIndexOutOfBoundsException : RuntimeException
+	public class IndexOutOfBoundsException : RuntimeException
+	{
+		internal IndexOutOfBoundsException(string message, global::System.Exception x) : base(message, x) { }
+	}
+
+	public class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException
 	{
 		internal ArrayIndexOutOfBoundsException(global::System.Exception x) : base(x.Message, x) { }
 	}

@@ -53,6 +53,7 @@ namespace javax.swing
 
 		public void setSelectedIndex(int index)
 		{
+			if (index < -1 || index >= kids.Count) throw new java.lang.IndexOutOfBoundsException("Index: " + index + ", Tab count: " + kids.Count, null);
 			prog = true;
 			try { t.SelectedIndex = index; } finally { prog = false; }
 			sync();
