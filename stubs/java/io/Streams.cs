@@ -80,8 +80,6 @@ namespace java.io
 
 		public override void write(byte[] b) { buffer.Write(b, 0, b.Length); }
 
-		public string toString(string charsetName) { return System.Text.Encoding.GetEncoding(charsetName).GetString(buffer.ToArray()); }
-
 		// Decodes with the platform charset, UTF-8 here, which String.getBytes(string) encodes with.
 		public override string toString() { return System.Text.Encoding.UTF8.GetString(buffer.ToArray()); }
 	}
