@@ -189,7 +189,7 @@ namespace dalvilin.certviewer
 			this.setSize(440, 477);
 			CBUtility.center(this, owner);
 			// The listener is added even when the button is not shown.
-			saveButton.addActionListener(new ActionListener2(this));
+			saveButton.addActionListener(new CopyToFileActionListener(this));
 		}
 
 		/// <param name="f"> </param>
@@ -298,7 +298,7 @@ namespace dalvilin.certviewer
 					return;
 				}
 				CertViewer viewer = new CertViewer(frame, cert);
-				viewer.addWindowListener(new WindowAdapter2());
+				viewer.addWindowListener(new ExitOnCloseWindowAdapter());
 				viewer.setVisible(true);
 			}
 			catch (java.lang.Exception e)

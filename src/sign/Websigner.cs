@@ -550,7 +550,7 @@ namespace dalvilin.sign
             ((Component) jScrollPaneP12).setBounds(0, 0, 550, 80);
             ((Container) jLayeredPaneP12).add((Component) jScrollPaneP12, (object) JLayeredPane.DEFAULT_LAYER);
             ((JButton) jButtonBrowseP12).setText("Browse PKCS#12 File...");
-            ((AbstractButton) jButtonBrowseP12).addActionListener((ActionListener) new WebsignerFourthActionListener(this));
+            ((AbstractButton) jButtonBrowseP12).addActionListener((ActionListener) new BrowseP12ActionListener(this));
             ((Component) jButtonBrowseP12).setBounds(0, 84, 180, 23);
             ((Container) jLayeredPaneP12).add((Component) jButtonBrowseP12, (object) JLayeredPane.DEFAULT_LAYER);
             ((JTabbedPane) jTabbedPane).addTab("PKCS#12 File", (Component) jLayeredPaneP12);
@@ -562,11 +562,11 @@ namespace dalvilin.sign
             ((JLabel) jLabel3).setOpaque(true);
             ((JButton) viewCertificate).setText("View Certificate");
             ((JButton) viewCertificate).setToolTipText("View Certificate Details");
-            ((AbstractButton) viewCertificate).addActionListener((ActionListener) new WebsignerActionListener(this));
+            ((AbstractButton) viewCertificate).addActionListener((ActionListener) new ViewCertificateActionListener(this));
             ((JButton) jButtonSign).setText("Sign");
-            ((AbstractButton) jButtonSign).addActionListener((ActionListener) new WebsignerSecondActionListener(this));
+            ((AbstractButton) jButtonSign).addActionListener((ActionListener) new SignActionListener(this));
             ((JButton) jButtonCancel).setText("Cancel");
-            ((AbstractButton) jButtonCancel).addActionListener((ActionListener) new WebsignerThirdActionListener(this));
+            ((AbstractButton) jButtonCancel).addActionListener((ActionListener) new CancelActionListener(this));
             ((JLabel) jLabel2).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/powered_melvero.png")));
             GroupLayout layout = new GroupLayout(this.getContentPane());
             this.getContentPane().setLayout((LayoutManager) layout);

@@ -5,11 +5,11 @@ namespace dalvilin.sign
 	/// <summary>
 	/// Sends the sign button action to the Websigner it was built with.
 	/// </summary>
-	internal sealed class WebsignerSecondActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
+	internal sealed class SignActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
 	{
 		internal global::dalvilin.sign.Websigner websigner;
 		
-		internal WebsignerSecondActionListener(global::dalvilin.sign.Websigner websigner)
+		internal SignActionListener(global::dalvilin.sign.Websigner websigner)
 		{
 			this.websigner = websigner;
 		}

@@ -5,11 +5,11 @@ namespace dalvilin.sign
 	/// <summary>
 	/// Sends the PKCS#12 browse button action to the Websigner it was built with.
 	/// </summary>
-	internal sealed class WebsignerFourthActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
+	internal sealed class BrowseP12ActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
 	{
 		internal global::dalvilin.sign.Websigner websigner;
 		
-		internal WebsignerFourthActionListener(global::dalvilin.sign.Websigner websigner)
+		internal BrowseP12ActionListener(global::dalvilin.sign.Websigner websigner)
 		{
 			this.websigner = websigner;
 		}

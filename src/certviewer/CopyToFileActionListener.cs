@@ -5,11 +5,11 @@ namespace dalvilin.certviewer
 	/// <summary>
 	/// Sends the "Copy to File" button's action to the CertViewer it was built with.
 	/// </summary>
-	internal sealed class ActionListener2 : global::java.lang.Object, global::java.awt.@event.ActionListener
+	internal sealed class CopyToFileActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
 	{
 		internal global::dalvilin.certviewer.CertViewer certViewer;
 
-		internal ActionListener2(global::dalvilin.certviewer.CertViewer certViewer)
+		internal CopyToFileActionListener(global::dalvilin.certviewer.CertViewer certViewer)
 		{
 			this.certViewer = certViewer;
 		}

@@ -3,7 +3,7 @@ namespace dalvilin.certviewer
 	/// <summary>
 	/// Ends the program when the viewer that CertViewer.main opens is closed.
 	/// </summary>
-	internal sealed class WindowAdapter2 : global::java.awt.@event.WindowAdapter
+	internal sealed class ExitOnCloseWindowAdapter : global::java.awt.@event.WindowAdapter
 	{
 		public override void windowClosing(global::java.awt.@event.WindowEvent e)
 		{

@@ -5,11 +5,11 @@ namespace dalvilin.sign
 	/// <summary>
 	/// Sends the cancel button action to the Websigner it was built with.
 	/// </summary>
-	internal sealed class WebsignerThirdActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
+	internal sealed class CancelActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
 	{
 		internal global::dalvilin.sign.Websigner websigner;
 		
-		internal WebsignerThirdActionListener(global::dalvilin.sign.Websigner websigner)
+		internal CancelActionListener(global::dalvilin.sign.Websigner websigner)
 		{
 			this.websigner = websigner;
 		}

@@ -5,11 +5,11 @@ namespace dalvilin.sign
 	/// <summary>
 	/// Sends the view certificate action to the Websigner it was built with.
 	/// </summary>
-	internal sealed class WebsignerActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
+	internal sealed class ViewCertificateActionListener : global::java.lang.Object, global::java.awt.@event.ActionListener
 	{
 		internal global::dalvilin.sign.Websigner websigner;
 		
-		internal WebsignerActionListener(global::dalvilin.sign.Websigner websigner)
+		internal ViewCertificateActionListener(global::dalvilin.sign.Websigner websigner)
 		{
 			this.websigner = websigner;
 		}
