@@ -18,12 +18,12 @@ namespace dalvilin
 		/// Stays "TEST" if the window is closed without pressing either button.
 		/// </summary>
 		private string strValue = "TEST";
-		internal JButton myButton = null;
-		internal JButton myeButton = null;
+		internal JButton signButton = null;
+		internal JButton cancelButton = null;
 		internal JButton clButton = null;
 
 		internal JTextField txtInput = new JTextField(10);
-		internal JTextField text1 = new JTextField(10);
+		internal JTextField txtSelectedValue = new JTextField(10);
 		internal JLabel labelV = new JLabel("INPUT");
 		/// <summary>
 		/// Constructor From Dialogue
@@ -37,18 +37,18 @@ namespace dalvilin
 			JLabel labelV2 = new JLabel("Selected Value");
 
 			labelV.setText(strInput);
-			myButton = new JButton("Sign ME");
-			myButton.addActionListener(this);
+			signButton = new JButton("Sign ME");
+			signButton.addActionListener(this);
 
-			myeButton = new JButton("Cancel");
-			myeButton.addActionListener(this);
+			cancelButton = new JButton("Cancel");
+			cancelButton.addActionListener(this);
 
 			panel.add(labelV1);
 			panel.add(labelV);
 			panel.add(labelV2);
-			panel.add(text1);
-			panel.add(myButton);
-			panel.add(myeButton);
+			panel.add(txtSelectedValue);
+			panel.add(signButton);
+			panel.add(cancelButton);
 
 			this.setTitle("Value Return Dialog");
 			setLocationRelativeTo(null);
@@ -71,15 +71,15 @@ namespace dalvilin
 		/// <param name="e"> </param>
 		public virtual void actionPerformed(ActionEvent e)
 		{
-			// The sign button returns the text typed in text1; Cancel returns an empty string.
-			if (myButton == e.getSource())
+			// The sign button returns the text typed in txtSelectedValue; Cancel returns an empty string.
+			if (signButton == e.getSource())
 			{
 				Console.Error.WriteLine("User chose yes.");
-				strValue = text1.getText();
+				strValue = txtSelectedValue.getText();
 				setVisible(false);
 			}
 
-			else if (myeButton == e.getSource())
+			else if (cancelButton == e.getSource())
 			{
 				Console.Error.WriteLine("User chose no.");
 				strValue = "";

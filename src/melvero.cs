@@ -6,12 +6,12 @@ namespace dalvilin
 
 	public class melvero : Object
 	{
-		public static string myApp(string var)
+		public static string myApp(string tbs)
 		{
 			// Test launcher: shows the signer window, waits a fixed 10 seconds, prints the
 			// signature and returns a fixed string.
 			WebsignerResponse response = new WebsignerResponse(null);
-			WebsignerRequest request = new WebsignerRequest(var,"sign","","AAAPA1234A");
+			WebsignerRequest request = new WebsignerRequest(tbs,"sign","","AAAPA1234A");
 			Websigner websigner=new Websigner(request,response);
 			websigner.setVisible(true);
 			try

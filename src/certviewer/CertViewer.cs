@@ -54,42 +54,42 @@ namespace dalvilin.certviewer
 		/// </summary>
 		protected internal virtual void saveCert()
 		{
-			JFileChooser fc = new JFileChooser();
-			fc.addChoosableFileFilter(new CBFileFilter(new string[]{"der", "pem"}, new StringBuilder(CBIntText.get("Certificate File")).append(" (*.der) (*.pem)").ToString()));
+			JFileChooser chooser = new JFileChooser();
+			chooser.addChoosableFileFilter(new CBFileFilter(new string[]{"der", "pem"}, new StringBuilder(CBIntText.get("Certificate File")).append(" (*.der) (*.pem)").ToString()));
 
-			int retval = fc.showSaveDialog(this);
-			File ff = fc.getSelectedFile();
+			int retval = chooser.showSaveDialog(this);
+			File file = chooser.getSelectedFile();
 
 			// Returns without writing when the dialog is cancelled or nothing is selected;
 			// fileName then keeps its earlier value.
-			if (retval != JFileChooser.APPROVE_OPTION || ff == null)
+			if (retval != JFileChooser.APPROVE_OPTION || file == null)
 			{
 				return;
 			}
-			fileName = ff.ToString();
+			fileName = file.ToString();
 			try
 			{
-				byte[] ba = cert.getEncoded();
+				byte[] encoded = cert.getEncoded();
 
 				// A ".pem" name gets the PEM text form, a ".der" name the raw encoding, and any
 				// other name gets ".der" appended and is written as DER.
 				if (fileName.ToLower().EndsWith(".pem"))
 				{
-					ba = CBSecurity.convertToPEMCertificate(ba);
+					encoded = CBSecurity.convertToPEMCertificate(encoded);
 				}
 				else if (!fileName.ToLower().EndsWith(".der"))
 				{
 					fileName = fileName + ".der";
 					// The File object is rebuilt so the overwrite check and the write use the
 					// appended name.
-					ff = new File(fileName);
+					file = new File(fileName);
 				}
-				if (saveFileCheck(ff))
+				if (saveFileCheck(file))
 				{
-					java.io.FileOutputStream fos = new java.io.FileOutputStream(ff);
+					java.io.FileOutputStream fos = new java.io.FileOutputStream(file);
 					try
 					{
-						fos.write(ba);
+						fos.write(encoded);
 					}
 					finally
 					{
@@ -142,11 +142,11 @@ namespace dalvilin.certviewer
 			display.add(tabs);
 		}
 
-		/// <param name="str"> </param>
+		/// <param name="path"> </param>
 		/// <returns> certificate </returns>
-		public static java.security.cert.Certificate importCertificate(string str)
+		public static java.security.cert.Certificate importCertificate(string path)
 		{
-			File f = new File(str);
+			File f = new File(path);
 			try
 			{
 				java.io.FileInputStream @is = new java.io.FileInputStream(f);
@@ -284,8 +284,8 @@ namespace dalvilin.certviewer
 			return s;
 		}
 
-		/// <param name="strarr"> </param>
-		public static void main(string[] strarr)
+		/// <param name="args"> </param>
+		public static void main(string[] args)
 		{
 
 			javax.swing.JFrame frame = new javax.swing.JFrame();

@@ -88,22 +88,22 @@ namespace dalvilin.sign
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static char[] askPassword(JFrame parentFrame, string message)
 		{
-			PasswordDialog pasDialog = new PasswordDialog(parentFrame, message);
-			pasDialog.setVisible(true);
-			char[] result2 = null;
+			PasswordDialog passwordDialog = new PasswordDialog(parentFrame, message);
+			passwordDialog.setVisible(true);
+			char[] password = null;
 			// The option is read after setVisible returns, because the dialog is modal and the
 			// call waits until it closes.
-			if (java.lang.String.instancehelper_equalsIgnoreCase(PasswordDialog.OPTION_OK, pasDialog.getSelectedOption()))
+			if (java.lang.String.instancehelper_equalsIgnoreCase(PasswordDialog.OPTION_OK, passwordDialog.getSelectedOption()))
 			{
-				result2 = pasDialog.getPassword();
-				pasDialog.dispose();
+				password = passwordDialog.getPassword();
+				passwordDialog.dispose();
 			}
-			else if (java.lang.String.instancehelper_equalsIgnoreCase(PasswordDialog.OPTION_CANCEL, pasDialog.getSelectedOption()))
+			else if (java.lang.String.instancehelper_equalsIgnoreCase(PasswordDialog.OPTION_CANCEL, passwordDialog.getSelectedOption()))
 			{
-				pasDialog.dispose();
+				passwordDialog.dispose();
 				throw new CancelException();
 			}
-			return result2;
+			return password;
 		}
 
 		[LineNumberTable(new byte[] { 159, 163, 136, 103 })]

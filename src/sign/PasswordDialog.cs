@@ -178,8 +178,8 @@ namespace dalvilin.sign
 		}
 
 		[HideFromJava]
-		protected PasswordDialog(SerializationInfo param1, StreamingContext param2)
-			: base(param1, param2)
+		protected PasswordDialog(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}

@@ -23,7 +23,7 @@ namespace dalvilin.sign
 
 			global::java.util.ArrayList aliases = null;
 
-			global::java.util.Enumeration al = keystore.aliases();
+			global::java.util.Enumeration aliasEnumeration = keystore.aliases();
 			
 			global::dalvilin.sign.ReadOnlyTableModel model = new global::dalvilin.sign.ReadOnlyTableModel();
 
@@ -47,15 +47,15 @@ namespace dalvilin.sign
                 model.addColumn(heading);
 			}
 
-			if (al != null)
+			if (aliasEnumeration != null)
 			{
 				aliases = new global::java.util.ArrayList();
 
-				while (al.hasMoreElements())
+				while (aliasEnumeration.hasMoreElements())
 				{
 					global::java.lang.System.@out.println("in side loop...");
 
-					string alias = (string) al.nextElement();
+					string alias = (string) aliasEnumeration.nextElement();
 					 
 					global::java.lang.System.@out.println((new global::java.lang.StringBuilder()).append("aliases---").append(alias).toString());
 					global::java.lang.System.@out.println((new global::java.lang.StringBuilder()).append("is key entry").append(alias).append("\t").append(keystore.isKeyEntry(alias)).toString());
@@ -190,7 +190,7 @@ namespace dalvilin.sign
             }
             global::java.util.ArrayList aliases = null;
 
-			global::java.util.Enumeration al = keystore.aliases();
+			global::java.util.Enumeration aliasEnumeration = keystore.aliases();
 			
 			global::dalvilin.sign.ReadOnlyAliasTableModel model = new global::dalvilin.sign.ReadOnlyAliasTableModel();
 
@@ -214,13 +214,13 @@ namespace dalvilin.sign
                 model.addColumn(heading);
 			}
 
-			if (al != null)
+			if (aliasEnumeration != null)
 			{
 				aliases = new global::java.util.ArrayList();
 
-				while (al.hasMoreElements())
+				while (aliasEnumeration.hasMoreElements())
 				{
-					string alias = (string) al.nextElement();
+					string alias = (string) aliasEnumeration.nextElement();
 
                     if(keystore.isKeyEntry(alias))
 					{
@@ -248,7 +248,7 @@ namespace dalvilin.sign
 					
 						row.add(((global::java.text.DateFormat) new global::java.text.SimpleDateFormat("dd-MM-yyyy")).format(cert.getNotAfter()));
 
-						string getAssuranceLevel = null;
+						string certAssuranceLevel = null;
 						
 						var policyExtensionByte = cert.getExtensionValue(org.bouncycastle.asn1.x509.X509Extensions.CertificatePolicies.getId());
 						if (policyExtensionByte != null)
@@ -258,35 +258,35 @@ namespace dalvilin.sign
 							{
 								// The extension value is an OCTET STRING wrapping the DER encoding
 								// of the certificatePolicies SEQUENCE, so it is unwrapped twice.
-								var ext = (org.bouncycastle.asn1.DEROctetString) new org.bouncycastle.asn1.ASN1InputStream(new global::java.io.ByteArrayInputStream(policyExtensionByte)).readObject();
+								var octetString = (org.bouncycastle.asn1.DEROctetString) new org.bouncycastle.asn1.ASN1InputStream(new global::java.io.ByteArrayInputStream(policyExtensionByte)).readObject();
 
-                                org.bouncycastle.asn1.ASN1Sequence primitives = (org.bouncycastle.asn1.ASN1Sequence) new org.bouncycastle.asn1.ASN1InputStream(new global::java.io.ByteArrayInputStream(ext.getOctets())).readObject();
+                                org.bouncycastle.asn1.ASN1Sequence policies = (org.bouncycastle.asn1.ASN1Sequence) new org.bouncycastle.asn1.ASN1InputStream(new global::java.io.ByteArrayInputStream(octetString.getOctets())).readObject();
 								int i = 0;
 
-                                if (primitives.size() < i + 1)
+                                if (policies.size() < i + 1)
                                 {
                                     global::java.lang.System.@out.println("NULL AGAIN");
                                 }
 
                                 // Only the first policy is read; an empty sequence still reaches
                                 // getObjectAt(0) after the message above.
-                                org.bouncycastle.asn1.x509.PolicyInformation policyInformation = new org.bouncycastle.asn1.x509.PolicyInformation((org.bouncycastle.asn1.ASN1Sequence)primitives.getObjectAt(i));
+                                org.bouncycastle.asn1.x509.PolicyInformation policyInformation = new org.bouncycastle.asn1.x509.PolicyInformation((org.bouncycastle.asn1.ASN1Sequence)policies.getObjectAt(i));
 								string id = policyInformation.getPolicyIdentifier().getId();
                                 global::java.lang.System.@out.println((new global::java.lang.StringBuilder()).append("id::").append(id).toString());
                                 // The level is the last character of the policy OID, so an id
                                 // ending in ".2" gives "2"; other final digits leave no level.
-                                string match = id.Substring(id.Length - 1);
-                                if(match.Equals("1"))
+                                string lastDigit = id.Substring(id.Length - 1);
+                                if(lastDigit.Equals("1"))
                                 {
-                                    getAssuranceLevel = "1";
+                                    certAssuranceLevel = "1";
                                 }
-                                if (match.Equals("2"))
+                                if (lastDigit.Equals("2"))
                                 {
-                                    getAssuranceLevel = "2";
+                                    certAssuranceLevel = "2";
                                 }
-                                if (match.Equals("3"))
+                                if (lastDigit.Equals("3"))
                                 {
-                                    getAssuranceLevel = "3";
+                                    certAssuranceLevel = "3";
                                 }
                             }
                             catch (global::java.io.IOException e)
@@ -301,20 +301,20 @@ namespace dalvilin.sign
                             // so the extra Contains checks stop a higher class matching a lower one.
                             if (issuerCN.Contains("Class 1") || (issuerCN.Contains("Class I") && !issuerCN.Contains("Class II")))
 							{
-								getAssuranceLevel = "1";
+								certAssuranceLevel = "1";
 							}
 							else if (issuerCN.Contains("Class 2") || (issuerCN.Contains("Class II") && !issuerCN.Contains("Class III")))
 							{
-								getAssuranceLevel = "2";
+								certAssuranceLevel = "2";
 							}
 							else if (issuerCN.Contains("Class 3") || issuerCN.Contains("Class III"))
 							{
-								getAssuranceLevel = "3";
+								certAssuranceLevel = "3";
 							}
 							else
 							{
 								// Issuers naming no class default to level 3.
-								getAssuranceLevel = "3";
+								certAssuranceLevel = "3";
 							}
 						}
 						try
@@ -357,7 +357,7 @@ namespace dalvilin.sign
                                 {
                                     // matches() treats assuranceLevel as an anchored regex against
                                     // the one-character level.
-                                    if (getAssuranceLevel != null && global::java.lang.String.instancehelper_matches(getAssuranceLevel, assuranceLevel))
+                                    if (certAssuranceLevel != null && global::java.lang.String.instancehelper_matches(certAssuranceLevel, assuranceLevel))
                                     {
                                         aliases.add(alias);
                                         model.addRow(row.toArray());

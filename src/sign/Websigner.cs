@@ -36,11 +36,11 @@ namespace dalvilin.sign
         internal string filePath;
         private JButton jButtonCancel;
         private JButton jButtonSign;
-        private JLabel jLabel2;
-        private JLabel jLabel3;
+        private JLabel jLabelPoweredBy;
+        private JLabel jLabelBanner;
         private JLabel jLabelTBS;
         private JLayeredPane jLayeredPaneWindows;
-        private JScrollPane jScrollPane3;
+        private JScrollPane jScrollPaneWindows;
         private JScrollPane jScrollPaneTBS;
         private JTabbedPane jTabbedPane;
         private JTable jTableWindows;
@@ -515,7 +515,7 @@ namespace dalvilin.sign
             jTextAreaTBS = new JTextArea();
             jTabbedPane = new JTabbedPane();
             jLayeredPaneWindows = new JLayeredPane();
-            jScrollPane3 = new JScrollPane();
+            jScrollPaneWindows = new JScrollPane();
             jTableWindows = new JTable();
             jLayeredPaneP12 = new JLayeredPane();
             jScrollPaneP12 = new JScrollPane();
@@ -525,8 +525,8 @@ namespace dalvilin.sign
             viewCertificate = new JButton();
             jButtonSign = new JButton();
             jButtonCancel = new JButton();
-            jLabel2 = new JLabel();
-            jLabel3 = new JLabel();
+            jLabelPoweredBy = new JLabel();
+            jLabelBanner = new JLabel();
             ((JFrame) this).setAlwaysOnTop(true);
             ((Frame) this).setResizable(false);
             ((JTextArea) jTextAreaTBS).setColumns(20);
@@ -537,10 +537,10 @@ namespace dalvilin.sign
             ((JTable) jTableWindows).setSelectionMode(0);
             ((JTable) jTableWindows).getTableHeader().setReorderingAllowed(false);
             ((Component) jTableWindows).addMouseListener((MouseListener) new WebsignerMouseAdapter(this));
-            ((JScrollPane) jScrollPane3).setViewportView((Component) jTableWindows);
+            ((JScrollPane) jScrollPaneWindows).setViewportView((Component) jTableWindows);
             ((JTable) jTableWindows).getColumnModel().getSelectionModel().setSelectionMode(0);
-            ((Component) jScrollPane3).setBounds(0, 0, 550, 110);
-            ((Container) jLayeredPaneWindows).add((Component) jScrollPane3, (object) JLayeredPane.DEFAULT_LAYER);
+            ((Component) jScrollPaneWindows).setBounds(0, 0, 550, 110);
+            ((Container) jLayeredPaneWindows).add((Component) jScrollPaneWindows, (object) JLayeredPane.DEFAULT_LAYER);
             ((JTabbedPane) jTabbedPane).addTab("Windows Store", (Component) jLayeredPaneWindows);
             ((Component) jTableP12).setFocusable(false);
             ((JTable) jTableP12).setSelectionMode(0);
@@ -556,10 +556,10 @@ namespace dalvilin.sign
             ((JTabbedPane) jTabbedPane).addTab("PKCS#12 File", (Component) jLayeredPaneP12);
             ((JLabel) jLabelTBS).setFont(new Font("Courier New", 1, 12));
             ((JLabel) jLabelTBS).setText(" Content to Sign:");
-            ((JLabel) jLabel3).setBackground(Color.white);
-            ((JLabel) jLabel3).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/eMsigner.png")));
-            ((JLabel) jLabel3).setHorizontalAlignment(4);
-            ((JLabel) jLabel3).setOpaque(true);
+            ((JLabel) jLabelBanner).setBackground(Color.white);
+            ((JLabel) jLabelBanner).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/eMsigner.png")));
+            ((JLabel) jLabelBanner).setHorizontalAlignment(4);
+            ((JLabel) jLabelBanner).setOpaque(true);
             ((JButton) viewCertificate).setText("View Certificate");
             ((JButton) viewCertificate).setToolTipText("View Certificate Details");
             ((AbstractButton) viewCertificate).addActionListener((ActionListener) new ViewCertificateActionListener(this));
@@ -567,15 +567,15 @@ namespace dalvilin.sign
             ((AbstractButton) jButtonSign).addActionListener((ActionListener) new SignActionListener(this));
             ((JButton) jButtonCancel).setText("Cancel");
             ((AbstractButton) jButtonCancel).addActionListener((ActionListener) new CancelActionListener(this));
-            ((JLabel) jLabel2).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/powered_melvero.png")));
+            ((JLabel) jLabelPoweredBy).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/powered_melvero.png")));
             GroupLayout layout = new GroupLayout(this.getContentPane());
             this.getContentPane().setLayout((LayoutManager) layout);
             // In this layout, 1 and 2 are LEADING and TRAILING alignment, -1 and -2 are the
             // default and preferred sizes, and 32767 allows the component to grow freely.
-            layout.setHorizontalGroup(layout.createParallelGroup(1).add((Component) jLabel3, -1, -1, 32767).add((GroupLayout.Group) layout.createSequentialGroup().add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) viewCertificate).add(94, 94, 94).add((Component) jLabel2).add(45, 45, 45).add((Component) jButtonSign, -2, 83, -2).add(18, 18, 18).add((Component) jButtonCancel)).add((GroupLayout.Group) layout.createSequentialGroup().add(10, 10, 10).add((GroupLayout.Group) layout.createParallelGroup(1).add((Component) jLabelTBS).add((Component) jScrollPaneTBS, -2, 557, -2)))).add(2, 11, 32767)).add(2, (GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) jTabbedPane).addContainerGap()));
+            layout.setHorizontalGroup(layout.createParallelGroup(1).add((Component) jLabelBanner, -1, -1, 32767).add((GroupLayout.Group) layout.createSequentialGroup().add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) viewCertificate).add(94, 94, 94).add((Component) jLabelPoweredBy).add(45, 45, 45).add((Component) jButtonSign, -2, 83, -2).add(18, 18, 18).add((Component) jButtonCancel)).add((GroupLayout.Group) layout.createSequentialGroup().add(10, 10, 10).add((GroupLayout.Group) layout.createParallelGroup(1).add((Component) jLabelTBS).add((Component) jScrollPaneTBS, -2, 557, -2)))).add(2, 11, 32767)).add(2, (GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) jTabbedPane).addContainerGap()));
             // Fixed heights of 56, 73 and 140 pixels for the banner, text area and tabs set the
             // size of the non-resizable frame once pack runs.
-            layout.setVerticalGroup(layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add((Component) jLabel3, -2, 56, -2).addPreferredGap(1).add((Component) jLabelTBS).addPreferredGap(0).add((Component) jScrollPaneTBS, -2, 73, -2).addPreferredGap(0).add((Component) jTabbedPane, -2, 140, -2).addPreferredGap(0).add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add(17, 17, 17).add((GroupLayout.Group) layout.createParallelGroup(1).add(2, (Component) viewCertificate).add(2, (GroupLayout.Group) layout.createParallelGroup(3).add((Component) jButtonSign).add((Component) jButtonCancel)))).add((Component) jLabel2)).addContainerGap(-1, 32767)));
+            layout.setVerticalGroup(layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add((Component) jLabelBanner, -2, 56, -2).addPreferredGap(1).add((Component) jLabelTBS).addPreferredGap(0).add((Component) jScrollPaneTBS, -2, 73, -2).addPreferredGap(0).add((Component) jTabbedPane, -2, 140, -2).addPreferredGap(0).add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add(17, 17, 17).add((GroupLayout.Group) layout.createParallelGroup(1).add(2, (Component) viewCertificate).add(2, (GroupLayout.Group) layout.createParallelGroup(3).add((Component) jButtonSign).add((Component) jButtonCancel)))).add((Component) jLabelPoweredBy)).addContainerGap(-1, 32767)));
             ((Window) this).pack();
         }
 

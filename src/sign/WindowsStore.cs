@@ -110,7 +110,7 @@ namespace dalvilin.sign
             {
                 // Renaming must run before the entries are listed, so the aliases in the returned
                 // list and the store kept for later lookups use the same names.
-                _fixAliases(keyStore);
+                fixAliases(keyStore);
                 TableEntriesBean tableEntries = Util.getTableEntries(keyStore, _enableExpiryCheck != 0, regexFilterIssuerName, certificateType);
 
                 // The alias list and the store are saved together, so a name taken from this list
@@ -173,7 +173,7 @@ namespace dalvilin.sign
             {
                 // Same order as the three-argument overload: rename aliases first, then list and
                 // filter the entries.
-                _fixAliases(keyStore);
+                fixAliases(keyStore);
                 TableEntriesBean tableEntries = Util.getTableEntries(keyStore, _enableExpiryCheck != 0, regexFilterIssuerName, certificateType, certClass);
 
                 aliasesList = tableEntries.getAliases();
@@ -242,14 +242,14 @@ namespace dalvilin.sign
             119, 103, 153, 144, 119, 103, 116, 107, 255, 29,
             71, 226, 61, 98, 108, 135
         })]
-        private static void _fixAliases(KeyStore ks) {
+        private static void fixAliases(KeyStore keyStore) {
             try
             {
                 // Reaches the provider's private fields through reflection, because the public key
                 // store interface cannot rename entries.
-                Field declaredField = ikvm.runtime.Util.getClassFromObject(ks).getDeclaredField("keyStoreSpi");
+                Field declaredField = ikvm.runtime.Util.getClassFromObject(keyStore).getDeclaredField("keyStoreSpi");
                 ((AccessibleObject)declaredField).setAccessible(true);
-                KeyStoreSpi keyStoreSpi = (KeyStoreSpi)(object)declaredField.get(ks);
+                KeyStoreSpi keyStoreSpi = (KeyStoreSpi)(object)declaredField.get(keyStore);
 
                 // Only the personal store implementation is changed; any other store type is left
                 // as loaded.
@@ -266,18 +266,18 @@ namespace dalvilin.sign
                         ((AccessibleObject)declaredField).setAccessible(true);
                         // The first element of the chain is the entry's own certificate, and its
                         // hash code becomes the unique suffix.
-                        var _certChain = (X509Certificate[])declaredField.get(entry);
-                        java.security.cert.Certificate cert = (java.security.cert.Certificate)_certChain[0];
-                        string _certre = Integer.toString(cert.hashCode());
+                        var certChain = (X509Certificate[])declaredField.get(entry);
+                        java.security.cert.Certificate cert = (java.security.cert.Certificate)certChain[0];
+                        string certHash = Integer.toString(cert.hashCode());
                         declaredField = Object.instancehelper_getClass(entry).getDeclaredField("alias");
                         ((AccessibleObject)declaredField).setAccessible(true);
-                        string _alias = (string)(object)declaredField.get(entry);
+                        string alias = (string)(object)declaredField.get(entry);
                         // An alias gets " - " and the hash appended, so two entries named "Ann"
                         // become for example "Ann - 12345" and "Ann - 67890", provided their
                         // certificates' hash codes differ.
-                        if (!String.instancehelper_equals(_alias, (object)_certre))
+                        if (!String.instancehelper_equals(alias, (object)certHash))
                         {
-                            declaredField.set(entry, (object)String.instancehelper_concat(String.instancehelper_concat(_alias, " - "), _certre));
+                            declaredField.set(entry, (object)String.instancehelper_concat(String.instancehelper_concat(alias, " - "), certHash));
                         }
                     }
                 }

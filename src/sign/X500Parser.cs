@@ -110,8 +110,8 @@ namespace dalvilin.sign
             [LineNumberTable(new byte[] {
                 52, 111, 103, 103
             })]
-            public X500Element(X500Parser this_0, string x500entryKey, string x500entryValue) {
-                this.parser = this_0;
+            public X500Element(X500Parser parser, string x500entryKey, string x500entryValue) {
+                this.parser = parser;
                 this.key = x500entryKey;
                 this.value = x500entryValue;
             }
