@@ -153,8 +153,7 @@ namespace dalvilin.certviewer
 				CertificateFactory certificatefactory = CertificateFactory.getInstance("X.509");
 				try
 				{
-					java.security.cert.Certificate certificate = certificatefactory.generateCertificate(@is);
-					return certificate;
+					return certificatefactory.generateCertificate(@is);
 				}
 				finally
 				{

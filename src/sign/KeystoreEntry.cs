@@ -93,7 +93,7 @@ namespace dalvilin.sign
 		/// </summary>
 		public virtual bool isReady()
 		{
-			return !(this.privateKey == null || this.certificate == null || this.certificateChain == null || this.provider == null) ? true : false;
+			return !(this.privateKey == null || this.certificate == null || this.certificateChain == null || this.provider == null);
 		}
 	}
 }

@@ -110,10 +110,8 @@ namespace dalvilin.sign
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public P12Store()
 		{
-			java.util.List list = null;
-			aliasesList = list;
-			KeyStore keyStore = null;
-			loadedKeyStore = keyStore;
+			aliasesList = null;
+			loadedKeyStore = null;
 		}
 
 		[IKVM.Attributes.Signature("()Ljava/util/List<Ljava/lang/String;>;")]

@@ -42,14 +42,13 @@ namespace dalvilin.sign
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public PKCS7Generator(string alias, string tbs, KeystoreEntry keystoreEntry, bool textOrFile)
 		{
-			int textOrFile2 = (textOrFile ? 1 : 0);
 			this.alias = alias;
 			privateKey = keystoreEntry.getPrivateKey();
 			this.tbs = tbs;
 			certificate = keystoreEntry.getCertificate();
 			certificateChain = keystoreEntry.getCertificateChain();
 			provider = keystoreEntry.getProvider();
-			this.textOrFile = textOrFile2 != 0;
+			this.textOrFile = textOrFile;
 		}
 
 		[LineNumberTable(new byte[]
@@ -64,7 +63,7 @@ namespace dalvilin.sign
 			// signs with this entry's certificate.
 			certificate = keystoreEntry.getCertificate();
 			java.util.Date dtexp = certificate.getNotAfter();
-			java.util.Date dt = (java.util.Date)new java.util.Date();
+			java.util.Date dt = new java.util.Date();
             java.text.SimpleDateFormat simpleDateFormat = new java.text.SimpleDateFormat("dd/MM/yy");
             string currentDate = simpleDateFormat.format((Object)dt);
             string dateofexpiry = simpleDateFormat.format((Object)dtexp);

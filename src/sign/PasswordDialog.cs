@@ -50,8 +50,7 @@ namespace dalvilin.sign
 		public PasswordDialog(JFrame parentFrame, string message)
 			: base((Frame)parentFrame, message, true)
 		{
-			KeyListener keyListener = new PasswordDialogKeyListener(this);
-			this.keyListener = keyListener;
+			keyListener = new PasswordDialogKeyListener(this);
 			initComponents();
 			// The size matches the fixed pixel bounds set in initComponents, because the null
 			// layout does no sizing.
@@ -106,8 +105,7 @@ namespace dalvilin.sign
 		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]
 		internal static string SetSelectedOption(PasswordDialog dialog, string value)
 		{
-			string str = (dialog.selectedOption = value);
-			return str;
+			return dialog.selectedOption = value;
 		}
 
 		[Modifiers(Modifiers.Static | Modifiers.Synthetic)]

@@ -415,11 +415,10 @@ namespace dalvilin.sign
 		/// </summary>
 		public static global::javax.swing.table.TableModel getMessageDefaultTableModel(string messageTitle, string message)
 		{
-			global::javax.swing.table.DefaultTableModel _tableModel = new global::javax.swing.table.DefaultTableModel(new string[][]
+			return new global::javax.swing.table.DefaultTableModel(new string[][]
 			{
 				new string[] {message}
 			}, new string[] {messageTitle});
-			return _tableModel;
 		}
 		
 		/// <summary>
@@ -436,8 +435,7 @@ namespace dalvilin.sign
 			}
 			else
 			{
-				global::javax.swing.ImageIcon _imageIcon = new global::javax.swing.ImageIcon(imageUrl, description);
-				return _imageIcon;
+				return new global::javax.swing.ImageIcon(imageUrl, description);
 			}
 		}
 		

@@ -287,10 +287,9 @@ namespace dalvilin.sign
                 // Java exceptions, such as a missing field in another provider version, are
                 // printed and the store is used with its names unchanged; any other exception is
                 // rethrown.
-                java.lang.Exception exception1 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (exception1 == null)
+                java.lang.Exception e = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (e == null)
                     throw;
-                java.lang.Exception e = exception1;
 
                 java.lang.System.err.println((object)e);
                 e.printStackTrace();
@@ -315,11 +314,10 @@ namespace dalvilin.sign
             }
             catch (System.Exception ex)
             {
-                java.lang.Exception exception1 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (exception1 == null)
+                java.lang.Exception e = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (e == null)
                     throw;
-                java.lang.Exception exception2 = exception1;
-                exception2.printStackTrace();
+                e.printStackTrace();
                 return null;
             }
             return null;
