@@ -138,7 +138,7 @@ namespace dalvilin.sign
 			jButtonCancel = new JButton();
 			// Absolute positioning: every component needs explicit bounds or it is not shown.
 			getContentPane().setLayout(null);
-			jLabelPassword.setFont(new Font("Tahoma", 1, 10));
+			jLabelPassword.setFont(new Font("Tahoma", Font.BOLD, 10));
 			jLabelPassword.setText("Enter Password");
 			getContentPane().add((Component)jLabelPassword);
 			jLabelPassword.setBounds(10, 30, 79, 20);
@@ -165,12 +165,12 @@ namespace dalvilin.sign
 			// open.
 			if (java.lang.String.instancehelper_equals(command, (object)"OK"))
 			{
-				selectedOption = "OK";
+				selectedOption = OPTION_OK;
 				setVisible(false);
 			}
 			else if (java.lang.String.instancehelper_equals(command, (object)"CANCEL"))
 			{
-				selectedOption = "CANCEL";
+				selectedOption = OPTION_CANCEL;
 				setVisible(false);
 			}
 		}
@@ -251,14 +251,14 @@ namespace dalvilin.sign
 		{
 			if (e.getKeyCode() == KeyEvent.VK_ESCAPE || (e.getSource() == (object)PasswordDialog.GetCancelButton(OwnerDialog) && e.getKeyCode() == KeyEvent.VK_ENTER))
 			{
-				PasswordDialog.SetSelectedOption(OwnerDialog, "CANCEL");
+				PasswordDialog.SetSelectedOption(OwnerDialog, PasswordDialog.OPTION_CANCEL);
 				OwnerDialog.setVisible(false);
 			}
 			// Checked separately from the cancel branch, but Enter on a button matches only one of
 			// the two conditions.
 			if (e.getSource() == (object)PasswordDialog.GetOkButton(OwnerDialog) && e.getKeyCode() == KeyEvent.VK_ENTER)
 			{
-				PasswordDialog.SetSelectedOption(OwnerDialog, "OK");
+				PasswordDialog.SetSelectedOption(OwnerDialog, PasswordDialog.OPTION_OK);
 				OwnerDialog.setVisible(false);
 			}
 		}

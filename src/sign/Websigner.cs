@@ -14,6 +14,7 @@ using org.apache.commons.codec.binary;
 using org.bouncycastle.asn1;
 using org.bouncycastle.asn1.x509;
 using GroupLayout = org.jdesktop.layout.GroupLayout;
+using LayoutStyle = org.jdesktop.layout.LayoutStyle;
 using StringBuilder = java.lang.StringBuilder;
 using X509Certificate = java.security.cert.X509Certificate;
 
@@ -253,10 +254,9 @@ namespace dalvilin.sign
         private void jButtonCancelActionPerformed(ActionEvent evt)
         {
             java.lang.System.@out.println((object) ((Component) this).getSize());
-            // Option type 0 is YES_NO and message type 3 is QUESTION. Only Yes (0) leads to the
-            // cancel path.
-            int choice = JOptionPane.showConfirmDialog((Component) this, (object) "Do you want to exit from Web Signer?", "Cancel", 0, 3);
-            if (choice == 0)
+            // Only Yes leads to the cancel path.
+            int choice = JOptionPane.showConfirmDialog(this, "Do you want to exit from Web Signer?", "Cancel", JOptionPane.YES_NO_OPTION, JOptionPane.QUESTION_MESSAGE);
+            if (choice == JOptionPane.YES_OPTION)
             {
                 java.lang.System.@out.println(new StringBuilder().append("wsin resp-->").append((object) websignerResponse).toString());
                 if ((object) websignerResponse == null)
@@ -407,11 +407,10 @@ namespace dalvilin.sign
                         throw;
                     java.lang.System.@out.println(new StringBuilder().append("Error : ").append((object) error).toString());
                     java.lang.Throwable.instancehelper_printStackTrace(error);
-                    // Option type 0 is YES_NO and message type 0 is ERROR. Yes (0) returns with
-                    // the response left as it is; No or closing the dialog clears
+                    // Yes returns with the response left as it is; No or closing the dialog clears
                     // websignerResponse and hides the window.
-                    int answer = JOptionPane.showConfirmDialog((Component) this, (object) "Signature Failed", "Error", 0, 0);
-                    if (answer == 0)
+                    int answer = JOptionPane.showConfirmDialog(this, "Signature Failed", "Error", JOptionPane.YES_NO_OPTION, JOptionPane.ERROR_MESSAGE);
+                    if (answer == JOptionPane.YES_OPTION)
                         return;
                     websignerResponse = (WebsignerResponse) null;
                     this.setVisible(false);
@@ -554,11 +553,11 @@ namespace dalvilin.sign
             ((Component) jButtonBrowseP12).setBounds(0, 84, 180, 23);
             ((Container) jLayeredPaneP12).add((Component) jButtonBrowseP12, (object) JLayeredPane.DEFAULT_LAYER);
             ((JTabbedPane) jTabbedPane).addTab("PKCS#12 File", (Component) jLayeredPaneP12);
-            ((JLabel) jLabelTBS).setFont(new Font("Courier New", 1, 12));
+            jLabelTBS.setFont(new Font("Courier New", Font.BOLD, 12));
             ((JLabel) jLabelTBS).setText(" Content to Sign:");
             ((JLabel) jLabelBanner).setBackground(Color.white);
             ((JLabel) jLabelBanner).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/eMsigner.png")));
-            ((JLabel) jLabelBanner).setHorizontalAlignment(4);
+            jLabelBanner.setHorizontalAlignment(JLabel.RIGHT);
             ((JLabel) jLabelBanner).setOpaque(true);
             ((JButton) viewCertificate).setText("View Certificate");
             ((JButton) viewCertificate).setToolTipText("View Certificate Details");
@@ -570,12 +569,10 @@ namespace dalvilin.sign
             ((JLabel) jLabelPoweredBy).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/powered_melvero.png")));
             GroupLayout layout = new GroupLayout(this.getContentPane());
             this.getContentPane().setLayout((LayoutManager) layout);
-            // In this layout, 1 and 2 are LEADING and TRAILING alignment, -1 and -2 are the
-            // default and preferred sizes, and 32767 allows the component to grow freely.
-            layout.setHorizontalGroup(layout.createParallelGroup(1).add((Component) jLabelBanner, -1, -1, 32767).add((GroupLayout.Group) layout.createSequentialGroup().add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) viewCertificate).add(94, 94, 94).add((Component) jLabelPoweredBy).add(45, 45, 45).add((Component) jButtonSign, -2, 83, -2).add(18, 18, 18).add((Component) jButtonCancel)).add((GroupLayout.Group) layout.createSequentialGroup().add(10, 10, 10).add((GroupLayout.Group) layout.createParallelGroup(1).add((Component) jLabelTBS).add((Component) jScrollPaneTBS, -2, 557, -2)))).add(2, 11, 32767)).add(2, (GroupLayout.Group) layout.createSequentialGroup().addContainerGap().add((Component) jTabbedPane).addContainerGap()));
+            layout.setHorizontalGroup(layout.createParallelGroup(GroupLayout.LEADING).add(jLabelBanner, GroupLayout.DEFAULT_SIZE, GroupLayout.DEFAULT_SIZE, short.MaxValue).add(layout.createSequentialGroup().add(layout.createParallelGroup(GroupLayout.LEADING).add(layout.createSequentialGroup().addContainerGap().add(viewCertificate).add(94, 94, 94).add(jLabelPoweredBy).add(45, 45, 45).add(jButtonSign, GroupLayout.PREFERRED_SIZE, 83, GroupLayout.PREFERRED_SIZE).add(18, 18, 18).add(jButtonCancel)).add(layout.createSequentialGroup().add(10, 10, 10).add(layout.createParallelGroup(GroupLayout.LEADING).add(jLabelTBS).add(jScrollPaneTBS, GroupLayout.PREFERRED_SIZE, 557, GroupLayout.PREFERRED_SIZE)))).add(2, 11, short.MaxValue)).add(GroupLayout.TRAILING, layout.createSequentialGroup().addContainerGap().add(jTabbedPane).addContainerGap()));
             // Fixed heights of 56, 73 and 140 pixels for the banner, text area and tabs set the
             // size of the non-resizable frame once pack runs.
-            layout.setVerticalGroup(layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add((Component) jLabelBanner, -2, 56, -2).addPreferredGap(1).add((Component) jLabelTBS).addPreferredGap(0).add((Component) jScrollPaneTBS, -2, 73, -2).addPreferredGap(0).add((Component) jTabbedPane, -2, 140, -2).addPreferredGap(0).add((GroupLayout.Group) layout.createParallelGroup(1).add((GroupLayout.Group) layout.createSequentialGroup().add(17, 17, 17).add((GroupLayout.Group) layout.createParallelGroup(1).add(2, (Component) viewCertificate).add(2, (GroupLayout.Group) layout.createParallelGroup(3).add((Component) jButtonSign).add((Component) jButtonCancel)))).add((Component) jLabelPoweredBy)).addContainerGap(-1, 32767)));
+            layout.setVerticalGroup(layout.createParallelGroup(GroupLayout.LEADING).add(layout.createSequentialGroup().add(jLabelBanner, GroupLayout.PREFERRED_SIZE, 56, GroupLayout.PREFERRED_SIZE).addPreferredGap(LayoutStyle.UNRELATED).add(jLabelTBS).addPreferredGap(LayoutStyle.RELATED).add(jScrollPaneTBS, GroupLayout.PREFERRED_SIZE, 73, GroupLayout.PREFERRED_SIZE).addPreferredGap(LayoutStyle.RELATED).add(jTabbedPane, GroupLayout.PREFERRED_SIZE, 140, GroupLayout.PREFERRED_SIZE).addPreferredGap(LayoutStyle.RELATED).add(layout.createParallelGroup(GroupLayout.LEADING).add(layout.createSequentialGroup().add(17, 17, 17).add(layout.createParallelGroup(GroupLayout.LEADING).add(GroupLayout.TRAILING, viewCertificate).add(GroupLayout.TRAILING, layout.createParallelGroup(GroupLayout.BASELINE).add(jButtonSign).add(jButtonCancel)))).add(jLabelPoweredBy)).addContainerGap(GroupLayout.DEFAULT_SIZE, short.MaxValue)));
             ((Window) this).pack();
         }
 

@@ -15,6 +15,8 @@ namespace java.awt
 
 	public class Font : java.lang.Object
 	{
+		public const int BOLD = 1;
+
 		internal SD.Font f;
 
 		// Java's point sizes are pixels (72 dpi); the style bits BOLD 1 and ITALIC 2 match FontStyle's.

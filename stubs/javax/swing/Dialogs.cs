@@ -12,7 +12,8 @@ namespace javax.swing
 	// Answers as Java numbers them: YES/OK 0, NO 1, CANCEL 2, closed -1.
 	public static class JOptionPane
 	{
-		public const int OK_OPTION = 0, OK_CANCEL_OPTION = 2;
+		public const int YES_OPTION = 0, OK_OPTION = 0, YES_NO_OPTION = 0, OK_CANCEL_OPTION = 2;
+		public const int ERROR_MESSAGE = 0, QUESTION_MESSAGE = 3;
 
 		public static int showConfirmDialog(Component parentComponent, object message, string title, int optionType)
 		{

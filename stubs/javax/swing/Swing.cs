@@ -48,6 +48,8 @@ namespace javax.swing
 		public void setIcon(Icon icon) { l.Image = ((ImageIcon)icon).img; }
 
 		// SwingConstants: CENTER 0, LEFT 2, RIGHT 4.
+		public const int RIGHT = 4;
+
 		public void setHorizontalAlignment(int a)
 		{
 			var al = a == 4 ? SD.ContentAlignment.MiddleRight : a == 0 ? SD.ContentAlignment.MiddleCenter : SD.ContentAlignment.MiddleLeft;

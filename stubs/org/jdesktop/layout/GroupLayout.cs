@@ -9,6 +9,8 @@ namespace org.jdesktop.layout
 	// Sizes: -1 default, -2 preferred, 32767 grows. Alignment: LEADING 1, TRAILING 2, BASELINE 3, CENTER 4.
 	public class GroupLayout : java.lang.Object, LayoutManager, ILayout
 	{
+		public const int LEADING = 1, TRAILING = 2, BASELINE = 3, DEFAULT_SIZE = -1, PREFERRED_SIZE = -2;
+
 		private readonly Container host;
 		private Group hg, vg;
 
@@ -125,6 +127,7 @@ namespace org.jdesktop.layout
 			public SequentialGroup addContainerGap() { return add(10, 10, 10); }
 			public SequentialGroup addContainerGap(int pref, int max) { int p = pref < 0 ? 10 : pref; return add(p, p, max < 0 ? p : max); }
 			// RELATED 0 (6 px), UNRELATED 1 (12 px).
+			// type: LayoutStyle.RELATED 0, UNRELATED 1.
 			public SequentialGroup addPreferredGap(int type) { int g = type == 1 ? 12 : 6; return add(g, g, g); }
 
 			internal override int get(int k, bool hz)
@@ -157,5 +160,10 @@ namespace org.jdesktop.layout
 				for (int i = 0; i < n; i++) { kids[i].set(origin, z[i], hz); origin += z[i]; }
 			}
 		}
+	}
+
+	public class LayoutStyle : java.lang.Object
+	{
+		public const int RELATED = 0, UNRELATED = 1;
 	}
 }
