@@ -185,7 +185,7 @@ namespace dalvilin.sign
 			try
 			{
 				KeyStore keyStore = KeyStore.getInstance("PKCS12");
-				keyStore.load((java.io.InputStream)fis, password);
+				keyStore.load(fis, password);
 				fis.close();
 				// The store is kept only after a full load, so a failed load leaves the previous
 				// store in place.

@@ -53,7 +53,7 @@ namespace dalvilin.sign {
             try {
                 // The "Collection" store just wraps the list; algorithm and parameter failures are
                 // rethrown as a bare CertStoreException that drops the cause.
-                certificateChainStore = CertStore.getInstance("Collection", new CollectionCertStoreParameters((java.util.Collection)certificateList));
+                certificateChainStore = CertStore.getInstance("Collection", new CollectionCertStoreParameters(certificateList));
                 if (certificateChainStore != null) {
                     logger.debug("Cert Store OK");
                 }
@@ -111,11 +111,11 @@ namespace dalvilin.sign {
             }
             catch (NoSuchAlgorithmException e) {
                 logger.error("Could not generate signed Data");
-                throw new SignatureGenerationFault("No such algorithm", (java.lang.Exception)e);
+                throw new SignatureGenerationFault("No such algorithm", e);
             }
             catch (CMSException e) {
                 logger.error("Could not generate signed Data");
-                throw new SignatureGenerationFault("CMS Exception", (java.lang.Exception)e);
+                throw new SignatureGenerationFault("CMS Exception", e);
             }
             logger.info("Signing OK");
             logger.info("Getting the pkcs7 signed bytes..");
@@ -133,7 +133,7 @@ namespace dalvilin.sign {
             }
             catch (IOException e) {
                 logger.error("errror while getting pkcs7 bytes from signed data");
-                throw new SignatureGenerationFault("IO Exception", (java.lang.Exception)e);
+                throw new SignatureGenerationFault("IO Exception", e);
             }
          
             string encodedPkcs7;

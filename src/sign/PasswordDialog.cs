@@ -48,17 +48,17 @@ namespace dalvilin.sign
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public PasswordDialog(JFrame parentFrame, string message)
-			: base((Frame)parentFrame, message, true)
+			: base(parentFrame, message, true)
 		{
 			keyListener = new PasswordDialogKeyListener(this);
 			initComponents();
 			// The size matches the fixed pixel bounds set in initComponents, because the null
 			// layout does no sizing.
 			setSize(328, 140);
-			setLocationRelativeTo((Component)parentFrame);
+			setLocationRelativeTo(parentFrame);
 			// Closing the window does nothing in this listener, so the dialog stays open until OK,
 			// Cancel or Escape hides it.
-			addWindowListener((WindowListener)new PasswordDialogWindowListener(this));
+			addWindowListener(new PasswordDialogWindowListener(this));
 			jButtonOK.setActionCommand("OK");
 			jButtonOK.addActionListener(this);
 			jButtonOK.addKeyListener(this.keyListener);
@@ -140,16 +140,16 @@ namespace dalvilin.sign
 			getContentPane().setLayout(null);
 			jLabelPassword.setFont(new Font("Tahoma", Font.BOLD, 10));
 			jLabelPassword.setText("Enter Password");
-			getContentPane().add((Component)jLabelPassword);
+			getContentPane().add(jLabelPassword);
 			jLabelPassword.setBounds(10, 30, 79, 20);
-			getContentPane().add((Component)jPasswordField);
+			getContentPane().add(jPasswordField);
 			jPasswordField.setBounds(100, 30, 170, 20);
 			jButtonOK.setText("OK");
-			jButtonOK.addActionListener((ActionListener)new OkButtonActionListener(this));
-			getContentPane().add((Component)jButtonOK);
+			jButtonOK.addActionListener(new OkButtonActionListener(this));
+			getContentPane().add(jButtonOK);
 			jButtonOK.setBounds(120, 60, 47, 23);
 			jButtonCancel.setText("Cancel");
-			getContentPane().add((Component)jButtonCancel);
+			getContentPane().add(jButtonCancel);
 			jButtonCancel.setBounds(190, 60, 65, 23);
 		}
 

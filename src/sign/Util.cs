@@ -85,7 +85,7 @@ namespace dalvilin.sign
 					    row.add(issuerCN);
 
 					    row.add(cert.getSerialNumber().toString());
-					    row.add(((global::java.text.DateFormat) new global::java.text.SimpleDateFormat("dd-MM-yyyy")).format(cert.getNotAfter()));
+					    row.add(new global::java.text.SimpleDateFormat("dd-MM-yyyy").format(cert.getNotAfter()));
 
 					    try
 					    {
@@ -246,7 +246,7 @@ namespace dalvilin.sign
 
 						row.add(cert.getSerialNumber().toString());
 					
-						row.add(((global::java.text.DateFormat) new global::java.text.SimpleDateFormat("dd-MM-yyyy")).format(cert.getNotAfter()));
+						row.add(new global::java.text.SimpleDateFormat("dd-MM-yyyy").format(cert.getNotAfter()));
 
 						string certAssuranceLevel = null;
 						

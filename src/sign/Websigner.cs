@@ -56,11 +56,11 @@ namespace dalvilin.sign
         public Websigner(WebsignerRequest request, WebsignerResponse response)
             : base("Web Signer")
         {
-            action = (string) null;
-            certViewer = (CertViewer) null;
-            certificateType = (string) null;
+            action = null;
+            certViewer = null;
+            certificateType = null;
             textOrFile = true;
-            filePath = (string) null;
+            filePath = null;
             websignerRequest = request;
             websignerResponse = response;
             toBeSignedData = request.getTbs();
@@ -75,42 +75,42 @@ namespace dalvilin.sign
             {
                 try
                 {
-                    javax.swing.UIManager.setLookAndFeel((javax.swing.LookAndFeel) new com.sun.java.swing.plaf.windows.WindowsLookAndFeel());
+                    javax.swing.UIManager.setLookAndFeel(new com.sun.java.swing.plaf.windows.WindowsLookAndFeel());
                 }
                 catch (javax.swing.UnsupportedLookAndFeelException ex)
                 {
-                    Logger.getLogger(ikvm.@internal.ClassLiteral<Websigner>.Value.getName()).log(Level.SEVERE, (string) null, ex);
+                    Logger.getLogger(ikvm.@internal.ClassLiteral<Websigner>.Value.getName()).log(Level.SEVERE, null, ex);
                 }
             }
             initComponents();
             // The icon is optional. When the resource is missing, the default frame icon stays.
             URL iconUrl = ikvm.@internal.ClassLiteral<Util>.Value.getClassLoader(GetCallerId()).getResource("images/e_icon.png");
-            if ((object) iconUrl != null)
+            if (iconUrl != null)
                 setIconImage(Toolkit.getDefaultToolkit().getImage(iconUrl));
-            if (java.lang.String.instancehelper_equals(action, (object) "register"))
+            if (java.lang.String.instancehelper_equals(action, "register"))
             {
-                ((javax.swing.AbstractButton) jButtonSign).setText("Register");
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(toBeSignedData);
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+                jButtonSign.setText("Register");
+                jTextAreaTBS.setText(toBeSignedData);
+                jTextAreaTBS.setEditable(false);
             }
-            else if (java.lang.String.instancehelper_equals(action, (object) "authenticate"))
+            else if (java.lang.String.instancehelper_equals(action, "authenticate"))
             {
-                ((javax.swing.AbstractButton) jButtonSign).setText("Authenticate");
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(toBeSignedData);
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+                jButtonSign.setText("Authenticate");
+                jTextAreaTBS.setText(toBeSignedData);
+                jTextAreaTBS.setEditable(false);
             }
-            else if (java.lang.String.instancehelper_equals(action, (object) "fsign"))
+            else if (java.lang.String.instancehelper_equals(action, "fsign"))
             {
-                ((javax.swing.AbstractButton) jButtonSign).setText("FileSign");
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(filePath);
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+                jButtonSign.setText("FileSign");
+                jTextAreaTBS.setText(filePath);
+                jTextAreaTBS.setEditable(false);
                 // textOrFile=false is passed to PKCS7Generator, so this mode signs differently
                 // from the plain text actions. "fdata" below sets it the same way.
                 textOrFile = false;
             }
-            else if (java.lang.String.instancehelper_equals(action, (object) "fdata"))
+            else if (java.lang.String.instancehelper_equals(action, "fdata"))
             {
-                ((javax.swing.AbstractButton) jButtonSign).setText("Sign");
+                jButtonSign.setText("Sign");
                 string text;
                 try
                 {
@@ -128,21 +128,21 @@ namespace dalvilin.sign
                         throw;
                     text = toBeSignedData;
                 }
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(text);
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+                jTextAreaTBS.setText(text);
+                jTextAreaTBS.setEditable(false);
                 textOrFile = false;
             }
             else
             {
-                ((javax.swing.AbstractButton) jButtonSign).setText("Sign");
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setText(toBeSignedData);
-                ((javax.swing.text.JTextComponent) jTextAreaTBS).setEditable(false);
+                jButtonSign.setText("Sign");
+                jTextAreaTBS.setText(toBeSignedData);
+                jTextAreaTBS.setEditable(false);
             }
             TableEntriesBean entries;
             if (java.lang.String.instancehelper_startsWith(osName, "Windows"))
             {
                 windowsStore = new WindowsStore();
-                string storeStatus = windowsStore.LoadKeyStore((string) null, (char[]) null);
+                string storeStatus = windowsStore.LoadKeyStore(null, null);
                 // A null status means the store could not be opened. The constructor returns
                 // early, so the window is neither filled with entries nor centred.
                 if (storeStatus == null)
@@ -161,7 +161,7 @@ namespace dalvilin.sign
                     // A null bean leaves a one-row message model in place of the certificate list.
                     // The Sign and View buttons then reject every row, because the alias list does
                     // not match it.
-                    if ((object) entries != null)
+                    if (entries != null)
                         jTableWindows.setModel(entries.getTableModel());
                     else
                         jTableWindows.setModel(Util.getMessageDefaultTableModel("Error", "Could't get the certificate from windows store"));
@@ -176,7 +176,7 @@ namespace dalvilin.sign
             }
             Dimension screenSize = Toolkit.getDefaultToolkit().getScreenSize();
             // Centres the window on the screen.
-            this.setLocation(screenSize.width / 2 - ((Component) this).getWidth() / 2, screenSize.height / 2 - ((Component) this).getHeight() / 2);
+            this.setLocation(screenSize.width / 2 - this.getWidth() / 2, screenSize.height / 2 - this.getHeight() / 2);
         }
 
         /// <summary>
@@ -526,54 +526,54 @@ namespace dalvilin.sign
             jButtonCancel = new JButton();
             jLabelPoweredBy = new JLabel();
             jLabelBanner = new JLabel();
-            ((JFrame) this).setAlwaysOnTop(true);
-            ((Frame) this).setResizable(false);
-            ((JTextArea) jTextAreaTBS).setColumns(20);
-            ((JTextArea) jTextAreaTBS).setRows(3);
-            ((JScrollPane) jScrollPaneTBS).setViewportView((Component) jTextAreaTBS);
-            ((JTabbedPane) jTabbedPane).addChangeListener((ChangeListener) new WebsignerChangeListener(this));
-            ((Component) jTableWindows).setFocusable(false);
-            ((JTable) jTableWindows).setSelectionMode(0);
-            ((JTable) jTableWindows).getTableHeader().setReorderingAllowed(false);
-            ((Component) jTableWindows).addMouseListener((MouseListener) new WebsignerMouseAdapter(this));
-            ((JScrollPane) jScrollPaneWindows).setViewportView((Component) jTableWindows);
-            ((JTable) jTableWindows).getColumnModel().getSelectionModel().setSelectionMode(0);
-            ((Component) jScrollPaneWindows).setBounds(0, 0, 550, 110);
-            ((Container) jLayeredPaneWindows).add((Component) jScrollPaneWindows, (object) JLayeredPane.DEFAULT_LAYER);
-            ((JTabbedPane) jTabbedPane).addTab("Windows Store", (Component) jLayeredPaneWindows);
-            ((Component) jTableP12).setFocusable(false);
-            ((JTable) jTableP12).setSelectionMode(0);
-            ((JTable) jTableP12).getTableHeader().setReorderingAllowed(false);
-            ((JScrollPane) jScrollPaneP12).setViewportView((Component) jTableP12);
-            ((JTable) jTableP12).getColumnModel().getSelectionModel().setSelectionMode(0);
-            ((Component) jScrollPaneP12).setBounds(0, 0, 550, 80);
-            ((Container) jLayeredPaneP12).add((Component) jScrollPaneP12, (object) JLayeredPane.DEFAULT_LAYER);
-            ((JButton) jButtonBrowseP12).setText("Browse PKCS#12 File...");
-            ((AbstractButton) jButtonBrowseP12).addActionListener((ActionListener) new BrowseP12ActionListener(this));
-            ((Component) jButtonBrowseP12).setBounds(0, 84, 180, 23);
-            ((Container) jLayeredPaneP12).add((Component) jButtonBrowseP12, (object) JLayeredPane.DEFAULT_LAYER);
-            ((JTabbedPane) jTabbedPane).addTab("PKCS#12 File", (Component) jLayeredPaneP12);
+            this.setAlwaysOnTop(true);
+            this.setResizable(false);
+            jTextAreaTBS.setColumns(20);
+            jTextAreaTBS.setRows(3);
+            jScrollPaneTBS.setViewportView(jTextAreaTBS);
+            jTabbedPane.addChangeListener(new WebsignerChangeListener(this));
+            jTableWindows.setFocusable(false);
+            jTableWindows.setSelectionMode(0);
+            jTableWindows.getTableHeader().setReorderingAllowed(false);
+            jTableWindows.addMouseListener(new WebsignerMouseAdapter(this));
+            jScrollPaneWindows.setViewportView(jTableWindows);
+            jTableWindows.getColumnModel().getSelectionModel().setSelectionMode(0);
+            jScrollPaneWindows.setBounds(0, 0, 550, 110);
+            jLayeredPaneWindows.add(jScrollPaneWindows, (object) JLayeredPane.DEFAULT_LAYER);
+            jTabbedPane.addTab("Windows Store", jLayeredPaneWindows);
+            jTableP12.setFocusable(false);
+            jTableP12.setSelectionMode(0);
+            jTableP12.getTableHeader().setReorderingAllowed(false);
+            jScrollPaneP12.setViewportView(jTableP12);
+            jTableP12.getColumnModel().getSelectionModel().setSelectionMode(0);
+            jScrollPaneP12.setBounds(0, 0, 550, 80);
+            jLayeredPaneP12.add(jScrollPaneP12, (object) JLayeredPane.DEFAULT_LAYER);
+            jButtonBrowseP12.setText("Browse PKCS#12 File...");
+            jButtonBrowseP12.addActionListener(new BrowseP12ActionListener(this));
+            jButtonBrowseP12.setBounds(0, 84, 180, 23);
+            jLayeredPaneP12.add(jButtonBrowseP12, (object) JLayeredPane.DEFAULT_LAYER);
+            jTabbedPane.addTab("PKCS#12 File", jLayeredPaneP12);
             jLabelTBS.setFont(new Font("Courier New", Font.BOLD, 12));
-            ((JLabel) jLabelTBS).setText(" Content to Sign:");
-            ((JLabel) jLabelBanner).setBackground(Color.white);
-            ((JLabel) jLabelBanner).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/eMsigner.png")));
+            jLabelTBS.setText(" Content to Sign:");
+            jLabelBanner.setBackground(Color.white);
+            jLabelBanner.setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/eMsigner.png")));
             jLabelBanner.setHorizontalAlignment(JLabel.RIGHT);
-            ((JLabel) jLabelBanner).setOpaque(true);
-            ((JButton) viewCertificate).setText("View Certificate");
-            ((JButton) viewCertificate).setToolTipText("View Certificate Details");
-            ((AbstractButton) viewCertificate).addActionListener((ActionListener) new ViewCertificateActionListener(this));
-            ((JButton) jButtonSign).setText("Sign");
-            ((AbstractButton) jButtonSign).addActionListener((ActionListener) new SignActionListener(this));
-            ((JButton) jButtonCancel).setText("Cancel");
-            ((AbstractButton) jButtonCancel).addActionListener((ActionListener) new CancelActionListener(this));
-            ((JLabel) jLabelPoweredBy).setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/powered_melvero.png")));
+            jLabelBanner.setOpaque(true);
+            viewCertificate.setText("View Certificate");
+            viewCertificate.setToolTipText("View Certificate Details");
+            viewCertificate.addActionListener(new ViewCertificateActionListener(this));
+            jButtonSign.setText("Sign");
+            jButtonSign.addActionListener(new SignActionListener(this));
+            jButtonCancel.setText("Cancel");
+            jButtonCancel.addActionListener(new CancelActionListener(this));
+            jLabelPoweredBy.setIcon(new ImageIcon(java.lang.Object.instancehelper_getClass(this).getResource("/images/powered_melvero.png")));
             GroupLayout layout = new GroupLayout(this.getContentPane());
-            this.getContentPane().setLayout((LayoutManager) layout);
+            this.getContentPane().setLayout(layout);
             layout.setHorizontalGroup(layout.createParallelGroup(GroupLayout.LEADING).add(jLabelBanner, GroupLayout.DEFAULT_SIZE, GroupLayout.DEFAULT_SIZE, short.MaxValue).add(layout.createSequentialGroup().add(layout.createParallelGroup(GroupLayout.LEADING).add(layout.createSequentialGroup().addContainerGap().add(viewCertificate).add(94, 94, 94).add(jLabelPoweredBy).add(45, 45, 45).add(jButtonSign, GroupLayout.PREFERRED_SIZE, 83, GroupLayout.PREFERRED_SIZE).add(18, 18, 18).add(jButtonCancel)).add(layout.createSequentialGroup().add(10, 10, 10).add(layout.createParallelGroup(GroupLayout.LEADING).add(jLabelTBS).add(jScrollPaneTBS, GroupLayout.PREFERRED_SIZE, 557, GroupLayout.PREFERRED_SIZE)))).add(2, 11, short.MaxValue)).add(GroupLayout.TRAILING, layout.createSequentialGroup().addContainerGap().add(jTabbedPane).addContainerGap()));
             // Fixed heights of 56, 73 and 140 pixels for the banner, text area and tabs set the
             // size of the non-resizable frame once pack runs.
             layout.setVerticalGroup(layout.createParallelGroup(GroupLayout.LEADING).add(layout.createSequentialGroup().add(jLabelBanner, GroupLayout.PREFERRED_SIZE, 56, GroupLayout.PREFERRED_SIZE).addPreferredGap(LayoutStyle.UNRELATED).add(jLabelTBS).addPreferredGap(LayoutStyle.RELATED).add(jScrollPaneTBS, GroupLayout.PREFERRED_SIZE, 73, GroupLayout.PREFERRED_SIZE).addPreferredGap(LayoutStyle.RELATED).add(jTabbedPane, GroupLayout.PREFERRED_SIZE, 140, GroupLayout.PREFERRED_SIZE).addPreferredGap(LayoutStyle.RELATED).add(layout.createParallelGroup(GroupLayout.LEADING).add(layout.createSequentialGroup().add(17, 17, 17).add(layout.createParallelGroup(GroupLayout.LEADING).add(GroupLayout.TRAILING, viewCertificate).add(GroupLayout.TRAILING, layout.createParallelGroup(GroupLayout.BASELINE).add(jButtonSign).add(jButtonCancel)))).add(jLabelPoweredBy)).addContainerGap(GroupLayout.DEFAULT_SIZE, short.MaxValue)));
-            ((Window) this).pack();
+            this.pack();
         }
 
         public virtual void getSystemdetails()
