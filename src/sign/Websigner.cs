@@ -228,8 +228,8 @@ namespace dalvilin.sign
         private void jButtonBrowseP12ActionPerformed(ActionEvent evt)
         {
             JFileChooser chooser = new JFileChooser();
-            chooser.addChoosableFileFilter((javax.swing.filechooser.FileFilter) new Websigner.P12Filter());
-            if (chooser.showOpenDialog((Component) this) == JFileChooser.APPROVE_OPTION && (object) chooser.getSelectedFile() != null)
+            chooser.addChoosableFileFilter(new Websigner.P12Filter());
+            if (chooser.showOpenDialog(this) == JFileChooser.APPROVE_OPTION && chooser.getSelectedFile() != null)
                 updateJTableP12(chooser.getSelectedFile().getAbsolutePath());
         }
 
@@ -239,8 +239,8 @@ namespace dalvilin.sign
         /// </summary>
         private WebsignerKeystore getShownStore()
         {
-            WebsignerKeystore store = ((Component) jLayeredPaneWindows).isVisible() ? (WebsignerKeystore) windowsStore : (WebsignerKeystore) p12Store;
-            return (object) store == null || (object) store.getAliasesList() == null ? (WebsignerKeystore) null : store;
+            WebsignerKeystore store = jLayeredPaneWindows.isVisible() ? (WebsignerKeystore) windowsStore : p12Store;
+            return store == null || store.getAliasesList() == null ? null : store;
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace dalvilin.sign
         /// </summary>
         private int getShownSelectedRow()
         {
-            return (((Component) jLayeredPaneWindows).isVisible() ? jTableWindows : jTableP12).getSelectedRow();
+            return (jLayeredPaneWindows.isVisible() ? jTableWindows : jTableP12).getSelectedRow();
         }
 
         private void jButtonCancelActionPerformed(ActionEvent evt)
